@@ -1,0 +1,463 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace AddinExpress.AddIns.Common.OL
+{
+	#region using
+
+
+	#endregion
+
+	/// <summary>
+	/// Summary description for MAPIFunctions.
+	/// </summary>
+	public class MAPIFunctions
+	{
+		#region HrGetOneProp
+		public static string GetBody(object oMAPIObject)
+		{
+			IntPtr propVal = IntPtr.Zero;
+			string ret = string.Empty;
+			IntPtr ptrMAPIObject = IntPtr.Zero;
+
+			try 
+			{
+				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
+			
+				// PR_BODY is read as an ANSI string through the pointer in the value field; on any
+				// failure the result stays empty.
+				int iResult = MAPI.HrGetOneProp(ptrMAPIObject, MAPI.PR_BODY, out propVal);
+			
+				if (iResult == MAPI.S_OK)
+				{
+					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(propVal, typeof(MAPI.SPropValue));
+					IntPtr ptrVal = new IntPtr(propInfo.Value);
+					ret = Marshal.PtrToStringAnsi(ptrVal);
+				}
+
+			}
+			finally 
+			{
+				if (propVal != IntPtr.Zero) 
+				{
+					// HrGetOneProp allocates propVal with MAPIAllocateBuffer, so it must be
+					// released with MAPIFreeBuffer and not the Marshal free functions.
+					MAPI.MAPIFreeBuffer(propVal);
+				}
+				if (ptrMAPIObject != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMAPIObject);
+				}
+			}
+			return ret;
+		}
+
+		public static string GetTransportHeader(object oMAPIObject)
+		{
+			IntPtr propVal = IntPtr.Zero;
+			string ret = string.Empty;
+			IntPtr ptrMAPIObject = IntPtr.Zero;
+
+			try 
+			{
+				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
+			
+				int iResult = MAPI.HrGetOneProp(ptrMAPIObject, MAPI.PR_TRANSPORT_MESSAGE_HEADERS, out propVal);
+			
+				if (iResult == MAPI.S_OK)
+				{
+					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(propVal, typeof(MAPI.SPropValue));
+					IntPtr ptrVal = new IntPtr(propInfo.Value);
+					ret = Marshal.PtrToStringAnsi(ptrVal);
+				}
+
+			}
+			finally 
+			{
+				if (propVal != IntPtr.Zero) 
+				{
+					MAPI.MAPIFreeBuffer(propVal);
+				}
+				if (ptrMAPIObject != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMAPIObject);
+				}
+			}
+			return ret;
+		}
+
+		public static DateTime GetMapiTimeProperty(object oMAPIObject)
+		{
+			DateTime ret = DateTime.Now;
+			IntPtr ptrMAPIObject = IntPtr.Zero;
+
+			string tmp = string.Empty;
+			IntPtr propVal = IntPtr.Zero;
+			
+			try 
+			{
+				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
+
+				// PR_MESSAGE_DELIVERY_TIME
+				int iResult = MAPI.HrGetOneProp(ptrMAPIObject, 0x0E060040, out propVal);
+			
+				if (iResult == MAPI.S_OK) 
+				{
+					IntPtr ptrVal = IntPtr.Zero;
+					
+					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(propVal, typeof(MAPI.SPropValue));
+					long val = propInfo.Value;
+
+					// The value is read as a FILETIME in UTC. When the property cannot be read,
+					// the local current time is returned instead.
+					ret = DateTime.FromFileTimeUtc(val);
+				}
+			}
+			finally 
+			{
+				if (propVal != IntPtr.Zero) 
+				{
+					MAPI.MAPIFreeBuffer(propVal);
+				}
+				if (ptrMAPIObject != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMAPIObject);
+				}
+			}
+			return ret;
+		}
+
+		public static string GetSMTPAddress(string exchangeAddress)
+		{
+			string ret = string.Empty;
+			MAPI.IAddrBook iAddrBook = GetAddrBook();
+
+			if (iAddrBook != null)
+			{
+				try
+				{
+
+					IntPtr destination = IntPtr.Zero;
+					// Both 16-byte blocks are filled by hand: entryIds holds one property value
+					// (tag, padding, 8-byte value) and adrList holds a one-entry address list
+					// (count 1, then one entry of reserved word, property count 1 and property
+					// array pointer).
+					IntPtr entryIds = Marshal.AllocHGlobal(16);
+					IntPtr adrList = Marshal.AllocHGlobal(16);
+
+					// PR_DISPLAY_NAME_A
+					Marshal.WriteInt32(entryIds, 0x3001001E);
+					Marshal.WriteInt32(new IntPtr(entryIds.ToInt32()+4), 0x00000000);
+					destination = Marshal.StringToHGlobalAnsi(exchangeAddress);
+					Marshal.WriteInt64(new IntPtr(entryIds.ToInt32()+8), (long)destination.ToInt32());
+
+					Marshal.WriteInt32(adrList, 1);
+					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+4), 0);
+					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+8), 1);
+					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+12), entryIds.ToInt32());
+					try
+					{
+						// On success ResolveName rewrites the address entry in place, so the count
+						// and array pointer are read back from adrList rather than taken from
+						// entryIds.
+						int result = iAddrBook.ResolveName(0, 8, null, adrList);
+
+						if (result == MAPI.S_OK)
+						{
+							MAPI.SPropValue itemInfo = new MAPI.SPropValue();
+
+							int count = Marshal.ReadInt32(new IntPtr(adrList.ToInt32()+8));
+							IntPtr val = new IntPtr(Marshal.ReadInt32(new IntPtr(adrList.ToInt32()+12)));
+
+							for (int i=0; i<count; i++)
+							{
+								// Each property value is read as a 16-byte record, so entry i
+								// starts at 16*i from the array base.
+								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(val.ToInt32()+16*i), typeof(MAPI.SPropValue));
+
+								if (itemInfo.ulPropTag == MAPI.PR_ENTRYID)
+								{
+									IntPtr ptrMailUser = IntPtr.Zero;
+									IntPtr ptrVal	   = IntPtr.Zero;
+									uint ObjType       = 0;
+
+									// For a binary property the 8-byte value holds the byte count
+									// in its low 32 bits and the data pointer in its high 32 bits.
+									uint cbEntryID = (uint)(itemInfo.Value & 0xffffffff);
+									IntPtr entryID = new IntPtr((int)(itemInfo.Value >> 32));
+
+									if (iAddrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out ObjType, out ptrMailUser) == MAPI.S_OK)
+									{
+										try
+										{
+											// PR_EMS_AB_PROXY_ADDRESSES
+											if (0 == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
+											{
+												IntPtr p1 = IntPtr.Zero;
+												MAPI.SPropValue psv = (MAPI.SPropValue)Marshal.PtrToStructure(ptrVal, typeof(MAPI.SPropValue));
+												// For a multi-value string the low 32 bits hold the
+												// element count and the high 32 bits point to the
+												// array of string pointers.
+												int cValues = (int)(psv.Value & 0xffffffff);
+												IntPtr val1 = new IntPtr((int)(psv.Value >> 32));
+
+												for (int ii=0;ii<cValues;ii++)
+												{
+													// Each multi-value array element is a 4-byte string
+													// pointer, so element ii sits at offset 4*ii; this
+													// and the other ToInt32 pointer casts assume a
+													// 32-bit process.
+													p1 = new IntPtr(Marshal.ReadInt32(new IntPtr(val1.ToInt32()+4*ii)));
+													ret = Marshal.PtrToStringAnsi(p1);
+													// Only an entry starting with "SMTP:" ends the loop,
+													// and the five-character prefix is cut off. If no
+													// entry matches, ret keeps the last string read, not
+													// an empty one.
+													if (ret.IndexOf("SMTP:") == 0)
+													{
+														ret = ret.Substring(5,ret.Length-5);
+														break;
+													}
+												}
+											}
+										}
+										finally
+										{
+											if (ptrVal != IntPtr.Zero)
+											{
+												MAPI.MAPIFreeBuffer(ptrVal);
+											}
+											if (ptrMailUser != IntPtr.Zero)
+											{
+												Marshal.Release(ptrMailUser);
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+					finally
+					{
+						// destination, entryIds and adrList are freed only here, so any early
+						// return added above must still pass through this finally block.
+						Marshal.FreeHGlobal(destination);
+						Marshal.FreeHGlobal(entryIds);
+						Marshal.FreeHGlobal(adrList);
+					}
+				}
+				finally
+				{
+					// The address book is released here, so each call to this method opens a fresh
+					// MAPI session and address book.
+					Marshal.ReleaseComObject(iAddrBook);
+				}
+			}
+			return ret;
+		}
+
+		public static MAPI.IAddrBook GetAddrBook()
+		{
+			if (MAPI.MAPIInitialize(IntPtr.Zero) == MAPI.S_OK)
+			{
+				IntPtr ptrSession = IntPtr.Zero;
+				// The first logon uses fixed flags; only when it yields no session is a second
+				// logon tried with default profile, new session and extended flags.
+				MAPI.MAPILogonEx(0, null, null, 40, out ptrSession);
+				if (ptrSession == IntPtr.Zero)
+				{
+					MAPI.MAPILogonEx(0, null, null, MAPI.MAPI_USE_DEFAULT|MAPI.MAPI_NEW_SESSION|MAPI.MAPI_EXTENDED, out ptrSession);
+				}
+				if (ptrSession != IntPtr.Zero)
+				{
+					try
+					{
+						object tmp = Marshal.GetObjectForIUnknown(ptrSession);
+						if (tmp != null)
+						{
+							try
+							{
+								MAPI.IMAPISession iMAPISession = tmp as MAPI.IMAPISession;
+
+								if (iMAPISession != null)
+								{
+									IntPtr ptrAdrBook = IntPtr.Zero;
+									iMAPISession.OpenAddressBook(0, IntPtr.Zero, MAPI.AB_NO_DIALOG, out ptrAdrBook);
+									if (ptrAdrBook != IntPtr.Zero)
+									{
+										try
+										{
+											object tmp1 = Marshal.GetObjectForIUnknown(ptrAdrBook);
+											if (tmp1 != null)
+											{
+												// ptrAdrBook is released in the finally block even
+												// on return, so the returned wrapper keeps its own
+												// reference. The caller must release it with
+												// ReleaseComObject.
+												return tmp1 as MAPI.IAddrBook;
+											}
+										}
+										finally
+										{
+											Marshal.Release(ptrAdrBook);
+										}
+									}
+								}
+							}
+							finally
+							{
+								Marshal.ReleaseComObject(tmp);
+							}
+						}
+					}
+					finally
+					{
+						Marshal.Release(ptrSession);
+					}
+				}
+			}
+			else
+			{
+				// Only a failed MAPIInitialize throws. A failed logon or address book open returns
+				// null instead.
+				throw new ApplicationException("MAPI can not be initialized.");
+			}
+			return null;
+		}
+
+		public static string GetMAPIProp(object oMAPIObject, uint uiPropertyTag)
+		{
+			if (oMAPIObject == null)
+			{
+				return "";
+			}
+			
+			string sValue = "";
+			IntPtr ptrProp = IntPtr.Zero;
+			IntPtr ptrMAPIObject = IntPtr.Zero;
+			IntPtr ptrMessage = IntPtr.Zero;
+			
+			try 
+			{
+				MAPI.MAPIInitialize(IntPtr.Zero);
+			
+				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
+			
+				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
+			
+				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				{	
+					return "";
+				}
+
+				try 
+				{
+					// The HRESULT is ignored; success is judged only by whether a property buffer
+					// came back.
+					MAPI.HrGetOneProp(ptrMessage, uiPropertyTag, out ptrProp);
+					// A missing property returns an empty string, and the finally block still
+					// releases both interface pointers.
+					if (ptrProp == IntPtr.Zero)
+					{
+						return "";
+					}
+
+					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(ptrProp,typeof(MAPI.SPropValue));
+					IntPtr ptrVal = new IntPtr(propInfo.Value);
+					sValue = Marshal.PtrToStringAnsi(ptrVal);
+				}
+				catch (Exception f)
+				{
+					throw f;
+				}
+
+			}
+			finally 
+			{
+				if (ptrProp != IntPtr.Zero) 
+				{
+					MAPI.MAPIFreeBuffer(ptrProp);
+				}
+				if (ptrMessage != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMessage);
+				}
+				if (ptrMAPIObject != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMAPIObject);
+				}
+			}
+			return sValue;
+		}
+		public static bool GetBoolMAPIProp(object oMAPIObject, uint uiPropertyTag)
+		{
+			if (oMAPIObject == null)
+			{
+				return false;
+			}
+			
+			bool bValue = false;
+			IntPtr ptrProp = IntPtr.Zero;
+			IntPtr ptrMAPIObject = IntPtr.Zero;
+			IntPtr ptrMessage = IntPtr.Zero;
+			
+			try 
+			{
+				MAPI.MAPIInitialize(IntPtr.Zero);
+			
+				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
+			
+				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
+			
+				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				{	
+					return false;
+				}
+
+				try 
+				{
+					MAPI.HrGetOneProp(ptrMessage, uiPropertyTag, out ptrProp);
+					if (ptrProp == IntPtr.Zero)
+					{
+						return false;
+					}
+
+					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(ptrProp,typeof(MAPI.SPropValue));
+					
+					// A stored value of zero gives true and any other value gives false. A missing
+					// property, a failed interface query or a null object all give false.
+					if (0 == (long)propInfo.Value)
+					{
+						bValue = true;
+					}
+					else
+					{
+						bValue = false;
+					}
+				}
+				catch (Exception f)
+				{
+					throw f;
+				}
+
+			}
+			finally 
+			{
+				if (ptrProp != IntPtr.Zero) 
+				{
+					MAPI.MAPIFreeBuffer(ptrProp);
+				}
+				if (ptrMessage != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMessage);
+				}
+				if (ptrMAPIObject != IntPtr.Zero)
+				{
+					Marshal.Release(ptrMAPIObject);
+				}
+			}
+			return bValue;
+		}
+		#endregion
+	}
+}
