@@ -24,7 +24,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
   }
 
   /// <summary>
-  /// One sender-to-zone assignment. Email is the lookup key and TimeZoneID holds a TimeZoneInfo.Id.
+  /// One sender-to-zone assignment. Email is the lookup key and TimeZoneID holds a TimeZoneInfo.ID.
   /// </summary>
   [Serializable]
   [ComVisible(false)]
@@ -203,7 +203,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
       {
         // Removing first keeps at most one entry per address, so a new zone replaces the old one.
         RemoveDuplicate(email);
-        customTimeZones.Add(new CustomTimeZone(email, customTimeZone.Id));
+        customTimeZones.Add(new CustomTimeZone(email, customTimeZone.ID));
         saveToRegistry();
       }
       catch (Exception x)

@@ -308,7 +308,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             if(obdelixOutlookUtils.Application.appVersion == OutlookVersion.UnknownVersion) {
                 string ver = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 Messages.ShowWarning(AddinImages.senders_time_zone,
-                    string.Format(Templates.Localization.messages.NotSupportVersionFormat, strings.ProductNameShort, ver), strings.ProductNameShort);
+                    string.Format(Templates.Localization.messages.NotSupportVersionFormat, Localization.strings.ProductNameShort, ver), Localization.strings.ProductNameShort);
                 // The property setter also pushes the value to every existing form's SenderTZI;
                 // assigning it twice has the same effect as once.
                 UnknownOutlookVersion = true;
@@ -525,13 +525,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                         selectedItem = selection[1];
                     }
                     if(selectedItem == null || !(selectedItem is MailItem)) {
-                        Messages.ShowInformation(AddinImages.senders_time_zone, Localization.messages.SelectEmail, strings.ProductNameShort);
+                        Messages.ShowInformation(AddinImages.senders_time_zone, Localization.messages.SelectEmail, Localization.strings.ProductNameShort);
                         return;
                     }
                     // Sent items have no foreign sender to customize, so the user gets a notice
                     // instead.
                     if(Utils.IsSentItem(selectedItem)) {
-                        Messages.ShowInformation(AddinImages.senders_time_zone, Localization.messages.NoInfo, strings.ProductNameShort);
+                        Messages.ShowInformation(AddinImages.senders_time_zone, Localization.messages.NoInfo, Localization.strings.ProductNameShort);
                         return;
                     }
                     form = olForm.GetForm(explorer);
@@ -628,7 +628,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         public static Logger Logger {
             get {
                 if(logger == null)
-                    logger = new Logger(Consts.AddinRoamingPath, strings.ProductNameShort, 
+                    logger = new Logger(Consts.AddinRoamingPath, Localization.strings.ProductNameShort, 
                         Assembly.GetExecutingAssembly().GetName().Version.ToString(), false);
                 return logger;
             }
@@ -730,7 +730,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 				    ribbonButtonExplorer.ImageTransparentColor = Color.Transparent;
 				    ribbonButtonExplorer.Ribbons = OBDELIXRibbons.msrOutlookExplorer;
 				    ribbonButtonExplorer.OnClick += onRibbonButtonClick;
-				    ribbonButtonExplorer.Glyph = AddinImages.senders_time_zone;
+				    ribbonButtonExplorer.Glyph = AddinImages.senders_time_zone.ToBitmap();
 				    ribbonButtonExplorer.ToggleButton = true;
 				    // A button starts pressed only when the product is usable and the pane setting
 				    // is on.
@@ -752,7 +752,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 				    ribbonButtonInspector.ImageTransparentColor = Color.Transparent;
 				    ribbonButtonInspector.Ribbons = OBDELIXRibbons.msrOutlookMailRead | OBDELIXRibbons.msrOutlookMailCompose;
 				    ribbonButtonInspector.OnClick += onRibbonButtonClick;
-				    ribbonButtonInspector.Glyph = AddinImages.senders_time_zone;
+				    ribbonButtonInspector.Glyph = AddinImages.senders_time_zone.ToBitmap();
 				    ribbonButtonInspector.ToggleButton = true;
 				    ribbonButtonInspector.Pressed = checkActivate(false) ? AddinSettingsNew.PaneVisible : false;
 				    ribbonButtonInspector.Description = "SenderTimeZone";

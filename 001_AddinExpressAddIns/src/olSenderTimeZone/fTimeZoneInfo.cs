@@ -217,7 +217,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                 // A null item is passed to Refresh. A non-mail item just clears the data.
                 if (item == null)
                 {
-                    SenderTZI.Refresh(null, false);
+                    SenderTZI.Refresh((MailItem)null, false);
                 }
                 else if (!(item is MailItem))
                 {
@@ -334,7 +334,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                 // Without licensed information, the trial form is offered instead of the settings.
                 if (!this.showInfo)
                 {
-                    using (ObdelixThreadInfo obdelixThreadInfo = new ObdelixThreadInfo())
+                    using (ObdelixThreadInfo obdelixThreadInfo = new ObdelixThreadInfo(Consts.GetThreadInfoProperties()))
                     {
                         obdelixThreadInfo.ShowTrialForm();
                     }

@@ -45,6 +45,14 @@ namespace AddinExpress.AddIns.Common
             return Convert.ToInt32(returnValInt);
         }
 
+        /// <summary>
+        /// As GetSizeFromDpiInt, for the given DPI (a form's own) instead of the screen's.
+        /// </summary>
+        public static int GetDPISize(int baseSize, int dpi)
+        {
+            return Convert.ToInt32(baseSize * (dpi / 96f));
+        }
+
 
         /// <summary>
         /// Tree rows and columns are scaled too. Calling this twice on the same controls scales

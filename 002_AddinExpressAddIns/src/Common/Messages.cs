@@ -149,6 +149,14 @@ namespace AddinExpress.AddIns.Common {
         }
 
         /// <summary>
+        /// The message box shows no window icon, so the product icon is not used.
+        /// </summary>
+        public static DialogResult ShowWarning(System.Drawing.Icon icon, string text, string caption)
+        {
+            return ShowWarning(text, caption);
+        }
+
+        /// <summary>
         /// The showLink argument is not forwarded, so this behaves the same as the two-argument
         /// overload and shows no link.
         /// </summary>
@@ -304,6 +312,14 @@ namespace AddinExpress.AddIns.Common {
         public static DialogResult ShowInformation(IWin32Window owner, string text, string caption)
         {
             return show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// The message box shows no window icon, so the product icon is not used.
+        /// </summary>
+        public static DialogResult ShowInformation(System.Drawing.Icon icon, string text, string caption)
+        {
+            return ShowInformation(text, caption);
         }
 
         /// <summary>

@@ -22,11 +22,13 @@ namespace AddinExpress.AddIns.Common
             ProductProtKey = string.Empty;
 
         /// <summary>
-        /// InterfaceType and NetworkUpdateObject start as null until a caller sets them.
+        /// InterfaceType, NetworkUpdateObject and ProductIcon start as null until a caller sets them.
         /// </summary>
         public Type InterfaceType;
 
         public INetworkUpdate NetworkUpdateObject;
+
+        public System.Drawing.Icon ProductIcon;
 
         public ObdelixThreadInfoProperties()
         {}

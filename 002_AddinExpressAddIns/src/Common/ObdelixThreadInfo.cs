@@ -11,6 +11,7 @@ using System.Globalization;
 using AddinExpress.AddIns.Templates;
 using AddinExpress.AddIns.Common.OL;
 using AddinExpress.AddIns.Common.Windows;
+using Office = Microsoft.Office.Core;
 
 namespace AddinExpress.AddIns.Common
 {
@@ -44,6 +45,15 @@ namespace AddinExpress.AddIns.Common
         public bool ActivatedVersion
         {
             get { return appObject != null && (bool)(appObject.GetType().InvokeMember("Property4", BindingFlags.GetProperty, null, appObject, null)); }
+        }
+
+        /// <summary>
+        /// True when the protection object exists and has handed over its licence data (InfRec
+        /// and DataPtr).
+        /// </summary>
+        public bool WorkingVersion
+        {
+            get { return appObject != null && !String.IsNullOrEmpty(InfRec) && !String.IsNullOrEmpty(DataPtr); }
         }
 
         public bool RegisteredVersion
@@ -137,7 +147,7 @@ namespace AddinExpress.AddIns.Common
                                             obdelixOutlookUtils.Application.Is64bit ? " 64-bit" : String.Empty,
                                             obdelixOutlookUtils.Application.ProductVersion,
                                             String.Empty,
-                                            (obdelixOutlookUtils.Application.outlookApp.LanguageSettings.get_LanguageID(Office.MsoAppLanguageID.msoLanguageIDInstall) != obdelixOutlookUtils.Application.outlookApp.LanguageSettings.get_LanguageID(Office.MsoAppLanguageID.msoLanguageIDUI))
+                                            (obdelixOutlookUtils.Application.outlookApp.LanguageSettings[Office.MsoAppLanguageID.msoLanguageIDInstall] != obdelixOutlookUtils.Application.outlookApp.LanguageSettings[Office.MsoAppLanguageID.msoLanguageIDUI])
                                                 ? "MUI Pack "
                                                 : String.Empty,
                                             obdelixOutlookUtils.Application.outlookCulture.EnglishName,
@@ -145,6 +155,14 @@ namespace AddinExpress.AddIns.Common
                                             new CultureInfo(WinAPI.GetUserDefaultLCID()).EnglishName)
                     ));
             return Result;
+        }
+
+        /// <summary>
+        /// Opens the support request (GenerateSupportMail) in the mail program.
+        /// </summary>
+        public void OpenSupportEmail()
+        {
+            System.Diagnostics.Process.Start(GenerateSupportMail());
         }
 
         /// <summary>

@@ -212,6 +212,19 @@ namespace AddinExpress.AddIns.Common
 	}
     public static class obdelixHtmlHelp
     {
+        /// <summary>
+        /// Adds query parameters to a help link ("?" or "&amp;" as the link needs); empty parameters
+        /// leave the link as it is.
+        /// </summary>
+        public static string TryAddParams(string helpLink, string parameters)
+        {
+            if (String.IsNullOrEmpty(helpLink) || String.IsNullOrEmpty(parameters))
+            {
+                return helpLink;
+            }
+            return helpLink + (helpLink.Contains("?") ? "&" : "?") + parameters.TrimStart('?', '&');
+        }
+
         public static void ShowHelp(string helpFile)
         {
             // Opens the file with the program the shell associates with its type.

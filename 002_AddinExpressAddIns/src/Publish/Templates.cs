@@ -74,7 +74,7 @@ namespace AddinExpress.AddIns.Publish
 
 				// Writes the whole list, not just the new entry, to filePath. If the save throws,
 				// the entry remains in memory and the exception reaches the caller.
-				ReadWriteSerializeHelper.SaveToFile<Templates>(this.filePath, true, this);
+				ReadWriteSerializeHelper.SaveToFile(this.filePath, true, this);
 
 				// The code is appended with no separator, for example "...created.xl-new".
 				System.Console.WriteLine("Warning! New template message was created." + addinCode);

@@ -44,7 +44,12 @@ namespace AddinExpress.AddIns.Common.OL
         /// <summary>
         /// Unknown version
         /// </summary>
-        UNKNOWN = 0
+        UNKNOWN = 0,
+
+        /// <summary>
+        /// The name the add-in uses for UNKNOWN.
+        /// </summary>
+        UnknownVersion = UNKNOWN
     }
 #pragma warning restore 612,618
 }

@@ -91,7 +91,7 @@ namespace AddinExpress.AddIns.Common.OL
             this._outlookApp = AOutlookApplication;
             // Takes its culture from Outlook's UI language rather than the thread's. All
             // late-bound property reads below pass this culture.
-            this._outlookCulture = new CultureInfo(this._outlookApp.LanguageSettings.get_LanguageID(Microsoft.Office.Core.MsoAppLanguageID.msoLanguageIDUI));
+            this._outlookCulture = new CultureInfo(this._outlookApp.LanguageSettings[Microsoft.Office.Core.MsoAppLanguageID.msoLanguageIDUI]);
             this._englishCulture = new System.Globalization.CultureInfo(ENGLISH_US_LCID);
             string Str = this.Version;
             // Keeps the major number before the first dot, e.g. "14.0.0.7015" gives "14". A
@@ -145,6 +145,31 @@ namespace AddinExpress.AddIns.Common.OL
             // Must run before Application is read, since Application stays null until then. A
             // second call replaces the shared instance.
             _Application = new obdelixOutlookUtils(AOutlookApplication);
+        }
+        /// <summary>
+        /// Entry IDs of the Outbox folders, filled by Initialize(AOutlookApplication, profileName).
+        /// </summary>
+        public static List<string> OutboxFoldersIDs = new List<string>();
+        /// <summary>
+        /// Initialize, then keep the entry ID of the session's default Outbox folder. The profile
+        /// name is the one the session runs under; the session already knows its folders.
+        /// </summary>
+        public static void Initialize(Outlook._Application AOutlookApplication, string profileName)
+        {
+            Initialize(AOutlookApplication);
+            OutboxFoldersIDs.Clear();
+            Outlook._NameSpace session = AOutlookApplication.Session;
+            Outlook.MAPIFolder outbox = null;
+            try
+            {
+                outbox = session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderOutbox);
+                OutboxFoldersIDs.Add(outbox.EntryID);
+            }
+            finally
+            {
+                if (outbox != null) Marshal.ReleaseComObject(outbox);
+                Marshal.ReleaseComObject(session);
+            }
         }
         /// <summary>
         /// Application object: returns the top-level Microsoft Outlook object.

@@ -20,6 +20,13 @@ namespace Microsoft.Office.Core {
 		int this[[In] MsoAppLanguageID Id] { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; }
 	}
 
+	/// <summary>
+	/// Base of the Office objects; no member is called.
+	/// </summary>
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000C0300-0000-0000-C000-000000000046"), TypeIdentifier()]
+	public interface _IMsoDispObj {
+	}
+
 	#endregion
 
 	#region enums

@@ -1,0 +1,75 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace AddinExpress.AddIns.Common.OL
+{
+    /// <summary>
+    /// Extended MAPI (mapi32.dll) declarations used by MAPIFunctions; 32-bit layouts, as
+    /// MAPIFunctions reads them.
+    /// </summary>
+    public static class MAPI
+    {
+        public const int S_OK = 0;
+
+        public const uint PR_BODY = 0x1000001E;
+        public const uint PR_TRANSPORT_MESSAGE_HEADERS = 0x007D001E;
+        public const uint PR_ENTRYID = 0x0FFF0102;
+
+        public const uint MAPI_NEW_SESSION = 0x00000002;
+        public const uint MAPI_EXTENDED = 0x00000020;
+        public const uint MAPI_USE_DEFAULT = 0x00000040;
+        public const uint AB_NO_DIALOG = 0x00000001;
+
+        public const string IID_IMAPIPROP = "00020303-0000-0000-C000-000000000046";
+
+        /// <summary>
+        /// A property tag and its 8-byte value: the value itself, or a pointer (low 32 bits), or a
+        /// count and a pointer (low and high 32 bits) for binary and multi-valued properties.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct SPropValue
+        {
+            public uint ulPropTag;
+            public uint dwAlignPad;
+            public long Value;
+        }
+
+        /// <summary>
+        /// The vtable gaps skip the IMAPIProp methods and the IAddrBook methods not called.
+        /// </summary>
+        [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("00020309-0000-0000-C000-000000000046")]
+        public interface IAddrBook
+        {
+            void _VtblGap1_11();
+
+            [PreserveSig]
+            int OpenEntry(uint cbEntryID, IntPtr lpEntryID, IntPtr lpInterface, uint ulFlags, out uint lpulObjType, out IntPtr lppUnk);
+
+            void _VtblGap2_5();
+
+            [PreserveSig]
+            int ResolveName(uint ulUIParam, uint ulFlags, [MarshalAs(UnmanagedType.LPStr)] string lpszNewEntryTitle, IntPtr lpAdrList);
+        }
+
+        [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("00020300-0000-0000-C000-000000000046")]
+        public interface IMAPISession
+        {
+            void _VtblGap1_3();
+
+            [PreserveSig]
+            int OpenAddressBook(uint ulUIParam, IntPtr lpInterface, uint ulFlags, out IntPtr lppAdrBook);
+        }
+
+        [DllImport("mapi32.dll", EntryPoint = "HrGetOneProp@12")]
+        public static extern int HrGetOneProp(IntPtr pmp, uint ulPropTag, out IntPtr ppprop);
+
+        [DllImport("mapi32.dll")]
+        public static extern int MAPIFreeBuffer(IntPtr lpBuffer);
+
+        [DllImport("mapi32.dll")]
+        public static extern int MAPIInitialize(IntPtr lpMapiInit);
+
+        [DllImport("mapi32.dll", CharSet = CharSet.Ansi)]
+        public static extern int MAPILogonEx(uint ulUIParam, string lpszProfileName, string lpszPassword, uint flFlags, out IntPtr lppSession);
+    }
+}
