@@ -6,10 +6,9 @@ namespace Microsoft.Office.Core {
 	#region PIA interfaces
 
 	/// <summary>
-	/// Minimal local declaration of the Office interface, matched to the real one by its GUID
-	/// through TypeIdentifier.
+	/// Minimal local declaration of the Office interface, matched to the real one by its GUID.
 	/// </summary>
-	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000C0353-0000-0000-C000-000000000046"), TypeIdentifier()]
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000C0353-0000-0000-C000-000000000046")]
 	public interface LanguageSettings : _IMsoDispObj {
 		/// <summary>
 		/// The indexer is exposed as LanguageID; DispId 1 must match the COM member for late-bound
@@ -23,7 +22,7 @@ namespace Microsoft.Office.Core {
 	/// <summary>
 	/// Base of the Office objects; no member is called.
 	/// </summary>
-	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000C0300-0000-0000-C000-000000000046"), TypeIdentifier()]
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000C0300-0000-0000-C000-000000000046")]
 	public interface _IMsoDispObj {
 	}
 
@@ -34,7 +33,6 @@ namespace Microsoft.Office.Core {
 	/// <summary>
 	/// These values must equal the Office constants because they are passed to COM as-is.
 	/// </summary>
-	[TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoAppLanguageID")]
 	public enum MsoAppLanguageID {
 		msoLanguageIDInstall = 1,
 		msoLanguageIDUI = 2,

@@ -8,10 +8,9 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 namespace Microsoft.Office.Interop.Outlook {
 	#region interfaces
 	/// <summary>
-	/// Local type-equivalent declarations; the GUIDs and DispIds must match the Outlook type
+	/// Local declarations; the GUIDs and DispIds must match the Outlook type
 	/// library exactly or calls reach the wrong member.
 	/// </summary>
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063087-0000-0000-C000-000000000046")]
 	public interface Selection : System.Collections.IEnumerable {
@@ -33,7 +32,6 @@ namespace Microsoft.Office.Interop.Outlook {
 	/// <summary>
 	/// DefaultMember lets Value be used as the property's default value in late binding.
 	/// </summary>
-	[TypeIdentifier()]
 	[ComImport]
 	[Guid("00063042-0000-0000-C000-000000000046")]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
@@ -60,7 +58,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[Guid("0006303D-0000-0000-C000-000000000046")]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
@@ -97,7 +94,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	[Guid("0006304B-0000-0000-C000-000000000046")]
 	public interface AddressEntry {
@@ -119,7 +115,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063006-0000-0000-C000-000000000046")]
 	public interface MAPIFolder {
@@ -139,7 +134,6 @@ namespace Microsoft.Office.Interop.Outlook {
 	/// <summary>
 	/// Values are the Outlook constants and are not contiguous; do not renumber them.
 	/// </summary>
-	[TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlUserPropertyType")]
 	public enum OlUserPropertyType {
 		olOutlookInternal = 0,
 		olText = 1,

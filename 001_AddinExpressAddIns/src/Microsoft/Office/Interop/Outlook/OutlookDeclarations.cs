@@ -5,11 +5,10 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Outlook {
 	#region interfaces
 	/// <summary>
-	/// Local type-equivalent declarations of the Outlook objects the add-in walks through; only
+	/// Local declarations of the Outlook objects the add-in walks through; only
 	/// the members it calls. Version, Build, PathSeparator and ActiveInlineResponse are read
 	/// late-bound and are not declared.
 	/// </summary>
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063001-0000-0000-C000-000000000046")]
 	public interface _Application {
@@ -37,7 +36,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063002-0000-0000-C000-000000000046")]
 	public interface _NameSpace {
@@ -59,7 +57,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063003-0000-0000-C000-000000000046")]
 	public interface Explorer {
@@ -73,7 +70,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063005-0000-0000-C000-000000000046")]
 	public interface Inspector {
@@ -84,7 +80,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063034-0000-0000-C000-000000000046")]
 	public interface MailItem {
@@ -123,7 +118,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("00063045-0000-0000-C000-000000000046")]
 	public interface Recipient {
@@ -134,7 +128,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("0006302D-0000-0000-C000-000000000046")]
 	public interface PropertyAccessor {
@@ -149,7 +142,6 @@ namespace Microsoft.Office.Interop.Outlook {
 		#endregion
 	}
 
-	[TypeIdentifier()]
 	[ComImport]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("000630C6-0000-0000-C000-000000000046")]
 	public interface ExchangeUser {
@@ -163,7 +155,6 @@ namespace Microsoft.Office.Interop.Outlook {
 
 	#region enums
 
-	[TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlAddressEntryUserType")]
 	public enum OlAddressEntryUserType {
 		olExchangeUserAddressEntry = 0,
 		olExchangeDistributionListAddressEntry = 1,
@@ -181,7 +172,6 @@ namespace Microsoft.Office.Interop.Outlook {
 	/// <summary>
 	/// Only the mail folders; the values are the Outlook constants.
 	/// </summary>
-	[TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlDefaultFolders")]
 	public enum OlDefaultFolders {
 		olFolderOutbox = 4,
 		olFolderSentMail = 5,
