@@ -11,44 +11,18 @@ namespace AddinExpress.AddIns.ObdelixControls
     /// takes it: the popup closes and, when the entry differs from SelectedItem, it becomes the
     /// SelectedItem and OnSelectedItemChanged is raised. Opening and closing raise
     /// OnPopupStateChanged. DPI (the owner's, set before ShowPopup) sizes the popup and its fonts.
+    /// The popup window is built on each ShowPopup and disposed when it closes.
     /// </summary>
     public class CustomPopupWithTitle
     {
         private const int maxVisibleItems = 15;
         private static readonly Font titleFont = new Font("Segoe UI", 9f, FontStyle.Bold);
         private static readonly Font itemFont = new Font("Segoe UI", 9f);
-        private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
-        private readonly ToolStripControlHost host;
-        private readonly Panel panel = new Panel();
-        private readonly Label labelTitle = new Label();
-        private readonly ListBox listItems = new ListBox();
+        private ToolStripDropDown dropDown;
+        private ListBox listItems;
 
         public event EventHandler OnPopupStateChanged;
         public event EventHandler OnSelectedItemChanged;
-
-        public CustomPopupWithTitle()
-        {
-            this.labelTitle.AutoEllipsis = true;
-            this.labelTitle.Dock = DockStyle.Top;
-            this.labelTitle.ForeColor = Color.FromArgb(68, 68, 68);
-            this.labelTitle.TextAlign = ContentAlignment.MiddleLeft;
-            this.listItems.BorderStyle = BorderStyle.None;
-            this.listItems.Dock = DockStyle.Fill;
-            this.listItems.IntegralHeight = false;
-            this.listItems.MouseClick += (sender, e) => choose();
-            this.listItems.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) choose(); };
-            this.panel.BackColor = Color.White;
-            this.panel.Controls.Add(this.listItems);
-            this.panel.Controls.Add(this.labelTitle);
-            this.host = new ToolStripControlHost(this.panel);
-            this.host.AutoSize = false;
-            this.host.Margin = Padding.Empty;
-            this.host.Padding = Padding.Empty;
-            this.dropDown.Padding = new Padding(1);
-            this.dropDown.Items.Add(this.host);
-            this.dropDown.Opened += (sender, e) => { this.listItems.Focus(); raise(OnPopupStateChanged); };
-            this.dropDown.Closed += (sender, e) => raise(OnPopupStateChanged);
-        }
 
         public int DPI { get; set; } = 96;
         public float DPIFactor { get; set; } = 1f;
@@ -58,7 +32,7 @@ namespace AddinExpress.AddIns.ObdelixControls
 
         public bool PopupOpened
         {
-            get { return this.dropDown.Visible; }
+            get { return this.dropDown != null && this.dropDown.Visible; }
         }
 
         /// <summary>
@@ -67,26 +41,56 @@ namespace AddinExpress.AddIns.ObdelixControls
         public void ShowPopup(Point location)
         {
             int padding = 6.GetDPISize(DPI);
-            this.labelTitle.Font = CachedFonts.GetFont(titleFont, DPI);
-            this.labelTitle.Height = 28.GetDPISize(DPI);
-            this.labelTitle.Padding = new Padding(padding, 0, padding, 0);
-            this.labelTitle.Text = Title;
-            this.listItems.Font = CachedFonts.GetFont(itemFont, DPI);
-            this.listItems.Items.Clear();
+            Label labelTitle = new Label();
+            labelTitle.AutoEllipsis = true;
+            labelTitle.Dock = DockStyle.Top;
+            labelTitle.Font = CachedFonts.GetFont(titleFont, DPI);
+            labelTitle.ForeColor = Color.FromArgb(68, 68, 68);
+            labelTitle.Height = 28.GetDPISize(DPI);
+            labelTitle.Padding = new Padding(padding, 0, padding, 0);
+            labelTitle.Text = Title;
+            labelTitle.TextAlign = ContentAlignment.MiddleLeft;
+            ListBox list = new ListBox();
+            list.BorderStyle = BorderStyle.None;
+            list.Dock = DockStyle.Fill;
+            list.Font = CachedFonts.GetFont(itemFont, DPI);
+            list.IntegralHeight = false;
             if (Items != null)
             {
-                this.listItems.Items.AddRange(Items.ToArray());
+                list.Items.AddRange(Items.ToArray());
             }
-            this.listItems.SelectedItem = SelectedItem;
+            list.SelectedItem = SelectedItem;
+            list.MouseClick += (sender, e) => choose();
+            list.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) choose(); };
+            Panel panel = new Panel();
+            panel.BackColor = Color.White;
+            panel.Controls.Add(list);
+            panel.Controls.Add(labelTitle);
 
-            int width = TextRenderer.MeasureText(Title ?? String.Empty, this.labelTitle.Font).Width + padding * 2;
-            foreach (object item in this.listItems.Items)
+            int width = TextRenderer.MeasureText(Title ?? String.Empty, labelTitle.Font).Width + padding * 2;
+            foreach (object item in list.Items)
             {
-                width = Math.Max(width, TextRenderer.MeasureText(item.ToString(), this.listItems.Font).Width + SystemInformation.VerticalScrollBarWidth + padding);
+                width = Math.Max(width, TextRenderer.MeasureText(item.ToString(), list.Font).Width + SystemInformation.VerticalScrollBarWidth + padding);
             }
-            int rows = Math.Max(1, Math.Min(this.listItems.Items.Count, maxVisibleItems));
-            this.host.Size = new Size(Math.Min(width, 600.GetDPISize(DPI)), this.labelTitle.Height + rows * this.listItems.ItemHeight);
-            this.dropDown.Show(location);
+            int rows = Math.Max(1, Math.Min(list.Items.Count, maxVisibleItems));
+            ToolStripControlHost host = new ToolStripControlHost(panel);
+            host.AutoSize = false;
+            host.Margin = Padding.Empty;
+            host.Padding = Padding.Empty;
+            host.Size = new Size(Math.Min(width, 600.GetDPISize(DPI)), labelTitle.Height + rows * list.ItemHeight);
+
+            ToolStripDropDown popup = new ToolStripDropDown();
+            popup.Padding = new Padding(1);
+            popup.Items.Add(host);
+            popup.Opened += (sender, e) => { list.Focus(); raise(OnPopupStateChanged); };
+            popup.Closed += (sender, e) =>
+            {
+                raise(OnPopupStateChanged);
+                popup.Dispose();
+            };
+            this.dropDown = popup;
+            this.listItems = list;
+            popup.Show(location);
         }
 
         private void choose()
