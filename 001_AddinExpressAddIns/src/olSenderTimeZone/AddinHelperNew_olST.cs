@@ -159,7 +159,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
     { 
       get
       {
-        return olSenderTimeZone.SentViewType.SentTime;
+        return (olSenderTimeZone.SentViewType)(int)getRegistryValue("SentViewType", (int)olSenderTimeZone.SentViewType.SentTime);
       }
       set
       {
@@ -293,7 +293,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
               customTimeZones = oldSettings.CustomTimeZones;
               // Writing to the registry makes later loads take the registry branch.
-              saveToRegistry();
+              //saveToRegistry();
             }
             catch
             {

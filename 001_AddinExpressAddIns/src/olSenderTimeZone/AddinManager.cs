@@ -688,9 +688,10 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             raiseCommandBarButtonClick = true;
         }
         public void GetRibbonTab(OBDELIXRibbonTab tab) {
-            // Groups are attached only to the add-in's own explorer and inspector tabs; tabs with
-            // other IDs are ignored.
-            if(tab != null) { if(tab.Id == "IXNENEX.OUTLOOK.RIBBON.TAB") {
+            // Groups are attached only to the add-in's own explorer and inspector tabs, once each
+            // (the tabs are offered again for every ribbon Outlook creates); tabs with other IDs
+            // are ignored.
+            if(tab != null) { if(tab.Id == "IXNENEX.OUTLOOK.RIBBON.TAB" && ribbonGroupExplorer == null) {
 				    ribbonGroupExplorer = new OBDELIXRibbonGroup(tab.Container);
 				    tab.Controls.Add(ribbonGroupExplorer);
 				    ribbonGroupExplorer.Shared = true;
@@ -701,7 +702,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 				    GetRibbonGroup(ribbonGroupExplorer);
 				}
 			}
-			if(tab != null) { if(tab.Id == "TabIxnenexInspector") {
+			if(tab != null) { if(tab.Id == "TabIxnenexInspector" && ribbonGroupInspector == null) {
                     if(ribbonTabInspector == null)
                         ribbonTabInspector = tab;
 				    ribbonGroupInspector = new OBDELIXRibbonGroup(tab.Container);
@@ -710,6 +711,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 				    ribbonGroupInspector.ImageTransparentColor = Color.Transparent;
 				    ribbonGroupInspector.Ribbons = OBDELIXRibbons.msrOutlookMailRead | OBDELIXRibbons.msrOutlookMailCompose;
 				    ribbonGroupInspector.Caption = Localization.ui.captionRibbonGroup;
+				    ribbonGroupInspector.Id = "TabIxnenexInspector.GroupProperties";
 				    GetRibbonGroup(ribbonGroupInspector);
 				}
 			}

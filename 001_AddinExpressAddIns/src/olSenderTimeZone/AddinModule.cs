@@ -20,7 +20,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone
     private AddinManager manager;
     private OBDELIXOutlookAppEvents outlookEvents;
     private OBDELIXRibbonTab ribbonTab;
+    private OBDELIXRibbonTab ribbonTabInspector;
     private OBDELIXOlExplorerMainMenu obdelixOlExplorerMainMenu;
+    private OBDELIXOlExplorerCommandBar obdelixOlExplorerCommandBar;
     private DevExpress.LookAndFeel.DefaultLookAndFeel defaultLookAndFeel;
     public AddinModule()
     {
@@ -46,7 +48,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone
       this.defaultLookAndFeel = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
       this.outlookEvents = new AddinExpress.MSO.OBDELIXOutlookAppEvents(this.components);
       this.ribbonTab = new AddinExpress.MSO.OBDELIXRibbonTab(this.components);
+      this.ribbonTabInspector = new AddinExpress.MSO.OBDELIXRibbonTab(this.components);
       this.obdelixOlExplorerMainMenu = new AddinExpress.MSO.OBDELIXOlExplorerMainMenu(this.components);
+      this.obdelixOlExplorerCommandBar = new AddinExpress.MSO.OBDELIXOlExplorerCommandBar(this.components);
       // 
       // defaultLookAndFeel
       // 
@@ -63,6 +67,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone
       this.ribbonTab.Ribbons = AddinExpress.MSO.OBDELIXRibbons.msrOutlookExplorer;
       this.ribbonTab.Shared = true;
       // 
+      // ribbonTabInspector
+      // 
+      this.ribbonTabInspector.Caption = "IxneNex";
+      this.ribbonTabInspector.Id = "TabIxnenexInspector";
+      this.ribbonTabInspector.Ribbons = ((AddinExpress.MSO.OBDELIXRibbons)((AddinExpress.MSO.OBDELIXRibbons.msrOutlookMailRead | AddinExpress.MSO.OBDELIXRibbons.msrOutlookMailCompose)));
+      this.ribbonTabInspector.Shared = true;
+      // 
       // obdelixOlExplorerMainMenu
       // 
       this.obdelixOlExplorerMainMenu.CommandBarName = "Menu Bar";
@@ -70,6 +81,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone
       this.obdelixOlExplorerMainMenu.Temporary = true;
       this.obdelixOlExplorerMainMenu.UpdateCounter = 7;
       this.obdelixOlExplorerMainMenu.UseForRibbon = true;
+      // 
+      // obdelixOlExplorerCommandBar
+      // 
+      this.obdelixOlExplorerCommandBar.CommandBarName = "IxneNex Sender\'s Time Zone";
+      this.obdelixOlExplorerCommandBar.CommandBarTag = "5b0c6f3e-2d84-4a61-9c1e-7f4a3b9d2e58";
+      this.obdelixOlExplorerCommandBar.Temporary = true;
+      this.obdelixOlExplorerCommandBar.UpdateCounter = 1;
       // 
       // Addin Express Global Options
       // 
@@ -149,6 +167,11 @@ namespace AddinExpress.AddIns.olSenderTimeZone
       if (manager != null)
         manager.GetExplorerMainMenu(obdelixOlExplorerMainMenu);
     }
+    private void createExplorerCommandBar()
+    {
+      if (manager != null)
+        manager.GetCommandBar(obdelixOlExplorerCommandBar);
+    }
     private void createRibbon()
     {
       #region Translation logic
@@ -162,9 +185,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone
 
       // The localized caption replaces the fixed designer caption before the ribbon is built.
       ribbonTab.Caption = obdelixIxnenexRibbonTab;
+      ribbonTabInspector.Caption = obdelixIxnenexRibbonTab;
 
       if (manager != null)
+      {
         manager.GetRibbonTab(ribbonTab);
+        manager.GetRibbonTab(ribbonTabInspector);
+      }
     }
     
 
@@ -175,11 +202,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone
     }
     private void onAddinInitialize(object sender, EventArgs e)
     {
-      // Older Outlook gets the classic main menu. On later versions the menu is kept out of the
-      // ribbon, so only the ribbon tab shows.
+      // Older Outlook gets the classic main menu and the explorer toolbar button. On later
+      // versions the menu is kept out of the ribbon, so only the ribbon tab shows.
       if (this.HostMajorVersion < 14) // below Outlook 2010
       {
         createExplorerMainMenu();
+        createExplorerCommandBar();
       }
       else
       {

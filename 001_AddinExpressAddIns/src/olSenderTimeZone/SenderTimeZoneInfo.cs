@@ -147,7 +147,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                         if (ts.Hours > 0)
                             offsetStr = offsetStr + ts.Hours + @" " + (ts.Hours == 1 ? Localization.ui.TextHour : Localization.ui.TextHours);
                         if (ts.Minutes > 0)
-                            offsetStr = offsetStr + ts.Minutes + @" " + (ts.Minutes == 1 ? Localization.ui.TextMinute : Localization.ui.TextMinutes);
+                            offsetStr = offsetStr + (ts.Hours > 0 ? @" " : "") + ts.Minutes + @" " + (ts.Minutes == 1 ? Localization.ui.TextMinute : Localization.ui.TextMinutes);
                         offsetStr = offsetStr + " " + suffix;
                     }
                     offsetStr = offsetStr + ")";

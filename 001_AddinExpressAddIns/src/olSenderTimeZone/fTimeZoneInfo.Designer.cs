@@ -146,6 +146,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
             this.labelSent.Size = new System.Drawing.Size(215, 19);
             this.labelSent.TabIndex = 6;
             this.labelSent.Text = "sent:";
+            this.labelSent.Click += new System.EventHandler(this.onTextClick);
             this.labelSent.Paint += new System.Windows.Forms.PaintEventHandler(this.onLabelSent_Paint);
             // 
             // buttonTime

@@ -151,7 +151,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                 else
                 {
                     buttonTime.Enabled = true;                    
-                    buttonTime.Text = SenderTZI.FormattedSendersTimeString.Trim();
+                    buttonTime.Text = (SenderTZI.FormattedSendersTimeString + " " + SenderTZI.FormattedAheadString).Trim();
                     buttonTime.AdditionalCaption = SenderTZI.SenderCurrentTime;                    
                     // In reply mode the label describes the message being replied to.
                     this.sentText = SenderTZI.IsReplyingMessage ? ui.TextSentReplyInfo : ui.LabelSent;
@@ -166,7 +166,8 @@ namespace AddinExpress.AddIns.olSenderTimeZone
 
                     // WithArrow also serves as the enabled marker that onButtonTime_Click checks.
                     buttonTime.WithArrow = true;
-                    labelSent.Visible = true;
+                    // Without a zone there is no sent time to show (the offset would read UTC+0000).
+                    labelSent.Visible = SenderTZI.IsDataAvailable;
 
                     buttonTime.SetTooltip(String.Format(ui.TextToolTipFormat, SenderTZI.SenderSMTPAddress));
                 }
@@ -209,6 +210,11 @@ namespace AddinExpress.AddIns.olSenderTimeZone
         {
             try
             {
+                // A pane hidden at its first show has no data yet; the Show that follows fills it.
+                if (SenderTZI == null)
+                {
+                    return;
+                }
                 if ((this.timeZoneRefreshInfoTimer != null) && (this.timeZoneRefreshInfoTimer.Enabled))
                 {
                     this.timeZoneRefreshInfoTimer.Stop();
@@ -271,6 +277,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone
         }
         public void ChangeColorScheme(OfficeColorScheme theme)
         {
+            bool dark = (theme == OfficeColorScheme.DarkGray) || (theme == OfficeColorScheme.Black);
+            this.ForeColor = dark ? Consts.DarkThemeTextColor3 : Consts.LightThemeTextColor3;
+            this.buttonTime.AdditionalCaptionColor = dark ? Consts.DarkThemeTextColor : Consts.LightThemeTextColor;
+            this.buttonTime.ForeColor = this.buttonTime.DisabledTextColor = this.labelSent.ForeColor = dark ? Consts.DarkThemeTextColor2 : Consts.LightThemeTextColor2;
+            this.lineControlBottom.UseDefaultStyle = false;
+            this.lineControlBottom.ForeColor = dark ? Consts.DarkThemeBorderColor : Consts.LightThemeBorderColor;
         }
         public void FirstFormShownDoWork()
         {

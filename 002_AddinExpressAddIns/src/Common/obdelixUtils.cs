@@ -147,7 +147,7 @@ namespace AddinExpress.AddIns.Common
             {
                 if (null != subKeyPath)
                 {
-                    bEnabled = (bool)subKeyPath.GetValue("EnableShortCuts", bEnabled);
+                    bEnabled = Convert.ToBoolean(subKeyPath.GetValue("EnableShortCuts", bEnabled));
                 }
             }
             AAddinModule.HandleShortcuts = bEnabled;

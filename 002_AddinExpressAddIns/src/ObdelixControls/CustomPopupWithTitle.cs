@@ -11,7 +11,7 @@ namespace AddinExpress.AddIns.ObdelixControls
     /// takes it: the popup closes and, when the entry differs from SelectedItem, it becomes the
     /// SelectedItem and OnSelectedItemChanged is raised. Opening and closing raise
     /// OnPopupStateChanged. DPI (the owner's, set before ShowPopup) sizes the popup and its fonts.
-    /// The popup window is built on each ShowPopup and disposed when it closes.
+    /// The popup window is built on each ShowPopup; the previous one is disposed then.
     /// </summary>
     public class CustomPopupWithTitle
     {
@@ -83,11 +83,13 @@ namespace AddinExpress.AddIns.ObdelixControls
             popup.Padding = new Padding(1);
             popup.Items.Add(host);
             popup.Opened += (sender, e) => { list.Focus(); raise(OnPopupStateChanged); };
-            popup.Closed += (sender, e) =>
+            popup.Closed += (sender, e) => raise(OnPopupStateChanged);
+            // The closed popup is disposed only now: disposing it in its own Closed event leaves
+            // the message loop holding a disposed window.
+            if (this.dropDown != null)
             {
-                raise(OnPopupStateChanged);
-                popup.Dispose();
-            };
+                this.dropDown.Dispose();
+            }
             this.dropDown = popup;
             this.listItems = list;
             popup.Show(location);

@@ -483,7 +483,7 @@ namespace AddinExpress.AddIns.Templates
 				if (System.IO.File.Exists(info.MsiPath))
 					System.IO.File.Delete(info.MsiPath);
 
-				info.ProgressDialog = null;
+				info.ProgressDialog = new ProgressForm();
 
 				UpdateInProgress = true;
 

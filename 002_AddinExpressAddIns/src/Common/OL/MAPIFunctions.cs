@@ -424,9 +424,9 @@ namespace AddinExpress.AddIns.Common.OL
 
 					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(ptrProp,typeof(MAPI.SPropValue));
 					
-					// A stored value of zero gives true and any other value gives false. A missing
+					// A stored value of zero gives false and any other value gives true. A missing
 					// property, a failed interface query or a null object all give false.
-					if (0 == (long)propInfo.Value)
+					if (0 != (long)propInfo.Value)
 					{
 						bValue = true;
 					}

@@ -427,9 +427,8 @@ namespace AddinExpress.AddIns.Common.OL
 
         public static object GetImage(ImageIndex imageIndex)
         {
-            // This looks up the same name table as MetroSkin.GetImage, with the same
-            // KeyNotFoundException for unmapped values.
-            return global::AddIns.Templates.Properties.Resources.ResourceManager.GetObject(MetroSkin.imageNames[imageIndex]);
+            // The default (non-Metro) icons; KeyNotFoundException for unmapped values.
+            return global::AddIns.Templates.Properties.Resources.ResourceManager.GetObject(defaultImageNames[imageIndex]);
         }
     }
 }

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using AddinExpress.AddIns.Common;
+using AddinExpress.AddIns.olSenderTimeZone;
+using DevExpress.XtraEditors;
+using HarmonyLib;
+using Microsoft.Win32;
+using OutlookStandIn;
+using Xunit;
+using strings = AddinExpress.AddIns.olSenderTimeZone.Localization.strings;
+using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
+
+namespace olSenderTimeZone.Tests
+{
+    // J9 customize dialog, J10 settings dialog, J11 pane menu, J12 trial and about dialogs, J15 old settings file.
+    public class DialogTests
+    {
+        const string Anna = "anna.schmidt@example.de";
+
+        static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
+        static fTimeZoneInfo Pane(Host h) { return h.ExplorerWindow.PaneRegion.Controls.OfType<fTimeZoneInfo>().Single(); }
+        static void Click(Control c)
+        {
+            if (c is LinkLabel)
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)c).Links.Count > 0 ? ((LinkLabel)c).Links[0] : null) });
+            else
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+        // Wall-clock text of a zone now (or a minute ago, should the minute turn during the test).
+        static string[] Clock(int minutesEast, string pattern)
+        {
+            DateTime t = DateTime.UtcNow.AddMinutes(minutesEast);
+            return new[] { t.ToString(pattern), t.AddMinutes(-1).ToString(pattern) };
+        }
+
+        // The state the licence check leaves when it passes, then the mail selected.
+        static Host Licensed(string subject)
+        {
+            Host host = TestHost.Start();
+            Ui.Do(() =>
+            {
+                AddinSettingsNew.PaneVisible = true;
+                AddinManager.Getinstance().ShowInfo = true;
+                AddinManager.Getinstance().FirstFormShown = true;
+                host.Select(host.Item(subject));
+                Host.Pump(300);
+            });
+            return host;
+        }
+
+        // Runs open on the UI thread; each modal dialog is recorded, handed to the next step, then closed if still open.
+        static List<string> Dialogs(Action open, params Action<Form>[] steps)
+        {
+            var seen = new List<string>();
+            Exception error = null;
+            Ui.Do(() =>
+            {
+                var timer = new Timer { Interval = 150 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
+                    {
+                        seen.Add(f.GetType().Name + ": " + Ui.Texts(f));
+                        try { if (seen.Count <= steps.Length) steps[seen.Count - 1](f); }
+                        catch (Exception x) { error = error ?? x; }
+                        if (f.DialogResult == DialogResult.None)
+                            f.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                try { open(); Host.Pump(300); } finally { timer.Stop(); timer.Dispose(); }
+            });
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return seen;
+        }
+
+        // What Process.Start would open (URL, mailto), recorded instead of launched.
+        static readonly List<string> launched = new List<string>();
+        static Harmony CatchLaunches()
+        {
+            launched.Clear();
+            var h = new Harmony("tests.launches");
+            h.Patch(typeof(Process).GetMethod("Start", Type.EmptyTypes), new HarmonyMethod(typeof(DialogTests).GetMethod(nameof(LaunchPrefix), BindingFlags.NonPublic | BindingFlags.Static)));
+            return h;
+        }
+        static bool LaunchPrefix(Process __instance, ref bool __result) { launched.Add(__instance.StartInfo.FileName); __result = false; return false; }
+
+        [Fact]
+        public void J9_CustomizeDialogPinsZoneAndSentViewWithLiveClock()
+        {
+            Host host = Licensed("Meeting in Berlin");
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            var tokyo = Utils.GetSystemTimeZones().Single(z => z.ID == "asia-tokyo");
+            string pattern = AddinManager.Getinstance().LongDatePattern + ", " + AddinManager.Getinstance().ShortTimePattern;
+            string caption = null, clock = null;
+            int views = 0;
+            try
+            {
+                var seen = Dialogs(() => pane.RunCustomize(), f =>
+                {
+                    caption = F<Label>(f, "labelCaption").Text;
+                    var zone = F<ComboBoxEdit>(f, "comboBoxTimeZone");
+                    zone.SelectedIndex = zone.Properties.Items.IndexOf(tokyo.Display);
+                    clock = F<Label>(f, "labelSenderTime").Text;
+                    var view = F<ComboBoxEdit>(f, "comboBoxView");
+                    views = view.Properties.Items.Count;
+                    view.SelectedIndex = (int)SentViewType.Period;
+                    Click(F<Control>(f, "buttonOK"));
+                });
+                Assert.StartsWith("fTimeZoneSettings", seen.Single());
+                Assert.Equal(ui.TextSetTimeZone + " \"" + Anna + "\":", caption);
+                Assert.Equal(2, views);
+                Assert.Contains(clock, Clock(540, pattern));
+                Assert.Equal("asia-tokyo", Utils.GetCustomTimeZoneFor(Anna).ID);
+                Assert.Equal(SentViewType.Period, AddinSettingsNew.SentViewType);
+                Ui.Do(() =>
+                {
+                    Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(pane).Contains(string.Format(ui.TextFormatSendersTime, t)));
+                    Assert.EndsWith(ui.TextAgo, F<string>(pane, "sentDate"));
+                });
+            }
+            finally
+            {
+                AddinSettingsNew.RemoveCustomTimeZone(Anna);
+                AddinSettingsNew.SentViewType = SentViewType.SentTime;
+            }
+        }
+
+        [Fact]
+        public void J10_SettingsDialogSavesSentViewThatThePaneShows()
+        {
+            Host host = Licensed("Shipping schedule");
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            try
+            {
+                AddinSettingsNew.SentViewType = SentViewType.Period;
+                Ui.Do(() => { host.Select(host.Item("Meeting in Berlin")); Host.Pump(200); Assert.EndsWith(ui.TextAgo, F<string>(pane, "sentDate")); });
+                int shown = -1;
+                string[] items = null;
+                var seen = Dialogs(() => ((IModule)AddinManager.Getinstance()).ShowAddinSettings(), f =>
+                {
+                    var view = F<ComboBoxEdit>(f, "comboBoxView");
+                    shown = view.SelectedIndex;
+                    items = view.Properties.Items.Cast<string>().ToArray();
+                    view.SelectedIndex = (int)SentViewType.SentTime;
+                    Click(F<Control>(f, "buttonOK"));
+                });
+                Assert.StartsWith("SettingsForm", seen.Single());
+                Assert.Equal((int)SentViewType.Period, shown);
+                Assert.EndsWith(ui.TextAgo, items[0]);
+                Assert.EndsWith("(UTC-0400)", items[1]);
+                Assert.Equal(SentViewType.SentTime, AddinSettingsNew.SentViewType);
+                Ui.Do(() =>
+                {
+                    host.Select(host.Item("Shipping schedule"));
+                    Host.Pump(200);
+                    var m = AddinManager.Getinstance();
+                    Assert.Equal(new DateTime(2025, 7, 2, 9, 14, 58).ToString(m.LongDatePattern + ", " + m.ShortTimePattern), F<string>(pane, "sentDate"));
+                    Assert.Equal("(UTC-0500)", F<string>(pane, "sentZone"));
+                });
+            }
+            finally { AddinSettingsNew.SentViewType = SentViewType.SentTime; }
+        }
+
+        [Fact]
+        public void J11_PaneMenuOpensHelpHomeSupportAboutAndActivateShowsTrialDays()
+        {
+            Host host = Licensed("Meeting in Berlin");
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            Harmony harmony = CatchLaunches();
+            try
+            {
+                string[] items = null;
+                Ui.Do(() =>
+                {
+                    Click(F<Control>(pane, "buttonMenu"));
+                    var menu = F<ContextMenuStrip>(pane, "contextMenu");
+                    Assert.True(menu.Visible);
+                    items = menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+                    menu.Close();
+                    foreach (string n in new[] { "contextHelp", "contextHome", "contextSupport" })
+                        F<ToolStripItem>(pane, n).PerformClick();
+                });
+                Assert.Equal(new[] { "Ixnenex.com", "Help", "Support", "About" }, items);
+                Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
+                Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
+                // About's Support link closes it with Ignore, and the support mail opens.
+                var seen = Dialogs(() => F<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(F<Control>(f, "linkSupport")));
+                Assert.StartsWith("aboutForm", seen.Single());
+                Assert.Equal(4, launched.Count);
+                Assert.StartsWith("mailto:", launched[3]);
+                // The key button: trial days as a badge, none when no day is left; it opens the about dialog.
+                var badges = new List<int>();
+                Ui.Do(() =>
+                {
+                    var m = AddinManager.Getinstance();
+                    m.ShowActivateButton = true;
+                    foreach (int days in new[] { 7, 0 })
+                    {
+                        m.TrialDays = days;
+                        host.Select(host.Item(days > 0 ? "Shipping schedule" : "Meeting in Berlin"));
+                        Host.Pump(300);
+                        var key = F<AddinExpress.AddIns.ObdelixControls.Button>(pane, "buttonActivate");
+                        Assert.True(key.Visible);
+                        badges.Add(key.Badge);
+                    }
+                });
+                Assert.Equal(new[] { 7, -1 }, badges);
+                Assert.StartsWith("aboutForm", Dialogs(() => Click(F<Control>(pane, "buttonActivate"))).Single());
+            }
+            finally { harmony.UnpatchAll("tests.launches"); }
+        }
+
+        [Fact]
+        public void J12_TrialAndAboutDialogsShowLicenceStateRefuseKeysAndOpenPages()
+        {
+            Host host = TestHost.Start();
+            Harmony harmony = CatchLaunches();
+            try
+            {
+                bool trialStays = false, aboutStays = false;
+                DialogResult about = DialogResult.None;
+                // The refusing licence: the ribbon toggle offers the trial dialog.
+                var seen = Dialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
+                {
+                    Click(F<Control>(f, "buttonKey"));
+                    trialStays = f.DialogResult == DialogResult.None;
+                    Click(F<Control>(f, "buttonBuy"));
+                });
+                Assert.Equal("trialForm: " + strings.ProductName + " | " + strings.ProductName + " | The trial period of " + strings.ProductName
+                    + " has ended. Buy a licence to keep using it, or enter your licence key. | Buy now | Enter Code | Close", seen.Single());
+                Assert.True(trialStays);
+                Assert.Equal(new[] { strings.ProductBuyPage }, launched);
+                seen = Dialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
+                {
+                    Click(F<Control>(f, "buttonKey"));
+                    aboutStays = f.DialogResult == DialogResult.None;
+                    Click(F<Control>(f, "linkHome"));
+                    Click(F<Control>(f, "buttonOK"));
+                });
+                Assert.StartsWith("aboutForm: About " + strings.ProductName + " | " + strings.ProductName + " | Version "
+                    + typeof(AddinModule).Assembly.GetName().Version + " | The trial period of ", seen.Single());
+                Assert.Contains("| Buy now | Enter Code | OK", seen.Single());
+                Assert.True(aboutStays);
+                Assert.Equal(DialogResult.OK, about);
+                Assert.Equal(new[] { strings.ProductBuyPage, strings.ProductHomePage }, launched);
+            }
+            finally { harmony.UnpatchAll("tests.launches"); }
+        }
+
+        [Fact]
+        public void J15_OldSettingsFileIsMigratedIntoTheRegistryOnFirstRead()
+        {
+            TestEnv.Init();
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Sender's Time Zone for Microsoft Outlook", "custom-time-zones.xml");
+            try
+            {
+                Host host = TestHost.Start(beforeStart: () =>
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<AddinSettings xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">\n"
+                        + "  <CustomTimeZones>\n    <CustomTimeZone>\n      <Email>" + Anna + "</Email>\n      <TimeZoneID>asia-tokyo</TimeZoneID>\n    </CustomTimeZone>\n  </CustomTimeZones>\n</AddinSettings>\n");
+                    using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\" + strings.ProductProtKey))
+                        key.DeleteValue("CustomTimeZones", false);
+                    AddinSettingsNew.CustomTimeZones = null;
+                });
+                Ui.Do(() =>
+                {
+                    AddinSettingsNew.PaneVisible = true;
+                    AddinManager.Getinstance().ShowInfo = true;
+                    AddinManager.Getinstance().FirstFormShown = true;
+                    host.Select(host.Item("Meeting in Berlin"));
+                    Host.Pump(300);
+                    Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(Pane(host)).Contains(string.Format(ui.TextFormatSendersTime, t)));
+                });
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\" + strings.ProductProtKey))
+                    Assert.Equal(new[] { Anna + "=asia-tokyo" }, key.GetValue("CustomTimeZones"));
+            }
+            finally
+            {
+                File.Delete(file);
+                AddinSettingsNew.RemoveCustomTimeZone(Anna);
+            }
+        }
+    }
+}
