@@ -172,13 +172,12 @@ namespace TemplatesExample
                                     button.PerformClick();
                         break;
                     case 4:
-                        // This start counts as the tenth, when the banner asks.
-                        using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Add-in Express\\User Settings\\Add-ins"))
-                            key.SetValue("StartsCount", 9, RegistryValueKind.DWord);
                         var banner = new bnrFacebook { Dock = DockStyle.Bottom, Height = 48, BannerPicture = DPIImages.Logo };
                         banner.ObdelixBannerClick += () => Log("Banner clicked");
                         pane.InnerPanel.Controls.Add(banner);
                         Log(banner.Visible ? "Banner shown" : "Banner hidden: its page was visited");
+                        // The dialog the banner shows on its tenth start.
+                        Log("Banner dialog: " + new MessageBoxForm { CaptionOk = "Join now", CaptionCancel = "Join later" }.ShowDialog());
                         break;
                     case 7:
                         if (auto) main.Close();

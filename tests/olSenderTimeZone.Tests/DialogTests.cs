@@ -259,6 +259,7 @@ namespace olSenderTimeZone.Tests
         {
             TestEnv.Init();
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Sender's Time Zone for Microsoft Outlook", "custom-time-zones.xml");
+            bool made = !Directory.Exists(Path.GetDirectoryName(file));
             try
             {
                 Host host = TestHost.Start(beforeStart: () =>
@@ -285,6 +286,7 @@ namespace olSenderTimeZone.Tests
             finally
             {
                 File.Delete(file);
+                if (made) Directory.Delete(Path.GetDirectoryName(file));
                 AddinSettingsNew.RemoveCustomTimeZone(Anna);
             }
         }

@@ -201,7 +201,7 @@ namespace olSenderTimeZone.Tests
 
         static void ResetBanner()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Add-in Express\\User Settings\\Add-ins"))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey((string)typeof(bnrFacebook).GetField("registryPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)))
             {
                 key.DeleteValue("StartsCount", false);
                 key.DeleteValue("bLikeUsClicked", false);

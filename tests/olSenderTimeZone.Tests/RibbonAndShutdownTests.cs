@@ -7,6 +7,8 @@ using AddinExpress.AddIns.olSenderTimeZone;
 using AddinExpress.MSO;
 using OutlookStandIn;
 using Xunit;
+using messages = AddinExpress.AddIns.Templates.Localization.messages;
+using strings = AddinExpress.AddIns.olSenderTimeZone.Localization.strings;
 using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
 namespace olSenderTimeZone.Tests
@@ -61,8 +63,9 @@ namespace olSenderTimeZone.Tests
                 toolbarButton = host.ExplorerWindow.Controls.OfType<ToolStrip>().Where(s => !(s is MenuStrip) && s.Visible)
                     .SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == ui.CommandBarButtonCaption);
                 // Both down, as a licensed session with the pane on leaves them.
-                foreach (var b in OBDELIXOutlookHost.CommandBars().SelectMany(c => c.Controls).SelectMany(c => c is OBDELIXCommandBarPopup ? ((OBDELIXCommandBarPopup)c).Controls : new List<OBDELIXCommandBarControl> { c }).OfType<OBDELIXCommandBarButton>())
-                    b.State = OBDELIXMsoButtonState.msoButtonDown;
+                foreach (var c in OBDELIXOutlookHost.CommandBars().SelectMany(b => b.Controls))
+                    foreach (var b in ((c as OBDELIXCommandBarPopup)?.Controls ?? new List<OBDELIXCommandBarControl> { c }).OfType<OBDELIXCommandBarButton>())
+                        b.State = OBDELIXMsoButtonState.msoButtonDown;
                 host.RefreshCommands();
                 Assert.True(menuItem.Checked && toolbarButton.Checked);
             });
@@ -87,7 +90,7 @@ namespace olSenderTimeZone.Tests
             {
                 Assert.False(AddinSettingsNew.PaneVisible);
                 Assert.False(read.Ribbon.Buttons.Single().Checked || host.ExplorerWindow.Ribbon.Buttons.Single().Checked);
-                Assert.False(Pane(read.PaneRegion) != null && Pane(read.PaneRegion).Visible);
+                Assert.False(Pane(read.PaneRegion)?.Visible ?? false);
             });
         }
 
@@ -117,6 +120,7 @@ namespace olSenderTimeZone.Tests
         [Fact]
         public void J14_J17_UnknownOutlookVersionWarnsAtStartAndPaneSaysNotSupported()
         {
+            // The warning comes during start-up: its closer starts before the host.
             var dialogs = new List<string>();
             Timer closer = null;
             var host = TestHost.Start("99.0", () =>
@@ -132,12 +136,13 @@ namespace olSenderTimeZone.Tests
                 };
                 closer.Start();
             });
-            string notSupported = string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
-                AddinExpress.AddIns.olSenderTimeZone.Localization.strings.ProductNameShort, typeof(AddinModule).Assembly.GetName().Version);
+            string notSupported = string.Format(messages.NotSupportVersionFormat, strings.ProductNameShort, typeof(AddinModule).Assembly.GetName().Version);
             Ui.Do(() =>
             {
                 closer.Dispose();
-                Assert.Equal("obdelixMessageBoxForm: " + AddinExpress.AddIns.olSenderTimeZone.Localization.strings.ProductNameShort + " | " + notSupported + " | OK", dialogs.Single());
+                // The warning box: caption, text and its one button.
+                Assert.Equal("obdelixMessageBoxForm: " + strings.ProductNameShort + " | " + notSupported + " | OK", dialogs.Single());
+                // Behind the licence check: the pane on and the information allowed.
                 AddinSettingsNew.PaneVisible = true;
                 AddinManager.Getinstance().ShowInfo = AddinManager.Getinstance().FirstFormShown = true;
                 host.Select(host.Item("Quarterly figures"));
@@ -154,6 +159,7 @@ namespace olSenderTimeZone.Tests
             Ui.Do(() =>
             {
                 Assert.NotNull(obdelixOutlookEvents.Instance);
+                // 16.0: Quit runs BeginShutdown and Finalize (dependent shutdown); 12.0: the host raises them.
                 host.Quit();
                 Assert.Null(obdelixOutlookEvents.Instance);
                 Assert.Null(typeof(Logger).GetField("writer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AddinManager.Logger));

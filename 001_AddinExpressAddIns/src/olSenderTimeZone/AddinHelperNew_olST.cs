@@ -293,7 +293,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
               customTimeZones = oldSettings.CustomTimeZones;
               // Writing to the registry makes later loads take the registry branch.
-              //saveToRegistry();
+              saveToRegistry();
             }
             catch
             {

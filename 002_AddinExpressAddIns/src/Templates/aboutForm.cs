@@ -155,13 +155,13 @@ namespace AddinExpress.AddIns.Templates
             this.labelState.ForeColor = Color.FromArgb(68, 68, 68);
             this.labelState.Location = new Point(20, 70);
             this.labelState.Name = "labelState";
-            this.labelState.Size = new Size(380, 36);
+            this.labelState.Size = new Size(380, 54);
             this.labelState.TabIndex = 2;
             // 
             // linkHome
             // 
             this.linkHome.AutoSize = true;
-            this.linkHome.Location = new Point(20, 112);
+            this.linkHome.Location = new Point(20, 130);
             this.linkHome.Name = "linkHome";
             this.linkHome.TabIndex = 3;
             this.linkHome.LinkClicked += new LinkLabelLinkClickedEventHandler(this.onHomeClick);
@@ -169,7 +169,7 @@ namespace AddinExpress.AddIns.Templates
             // linkHelp
             // 
             this.linkHelp.AutoSize = true;
-            this.linkHelp.Location = new Point(150, 112);
+            this.linkHelp.Location = new Point(150, 130);
             this.linkHelp.Name = "linkHelp";
             this.linkHelp.TabIndex = 4;
             this.linkHelp.LinkClicked += new LinkLabelLinkClickedEventHandler(this.onHelpClick);
@@ -177,7 +177,7 @@ namespace AddinExpress.AddIns.Templates
             // linkSupport
             // 
             this.linkSupport.AutoSize = true;
-            this.linkSupport.Location = new Point(280, 112);
+            this.linkSupport.Location = new Point(280, 130);
             this.linkSupport.Name = "linkSupport";
             this.linkSupport.TabIndex = 5;
             this.linkSupport.LinkClicked += new LinkLabelLinkClickedEventHandler(this.onSupportClick);
@@ -185,7 +185,7 @@ namespace AddinExpress.AddIns.Templates
             // buttonBuy
             // 
             this.buttonBuy.ImageAlignment = CustomButtonImageAlignment.LeftCenter;
-            this.buttonBuy.Location = new Point(136, 148);
+            this.buttonBuy.Location = new Point(136, 166);
             this.buttonBuy.Name = "buttonBuy";
             this.buttonBuy.Size = new Size(84, 24);
             this.buttonBuy.TabIndex = 6;
@@ -195,7 +195,7 @@ namespace AddinExpress.AddIns.Templates
             // buttonKey
             // 
             this.buttonKey.ImageAlignment = CustomButtonImageAlignment.LeftCenter;
-            this.buttonKey.Location = new Point(226, 148);
+            this.buttonKey.Location = new Point(226, 166);
             this.buttonKey.Name = "buttonKey";
             this.buttonKey.Size = new Size(84, 24);
             this.buttonKey.TabIndex = 7;
@@ -205,7 +205,7 @@ namespace AddinExpress.AddIns.Templates
             // 
             this.buttonOK.DialogResult = DialogResult.OK;
             this.buttonOK.ImageAlignment = CustomButtonImageAlignment.LeftCenter;
-            this.buttonOK.Location = new Point(316, 148);
+            this.buttonOK.Location = new Point(316, 166);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new Size(84, 24);
             this.buttonOK.Style = CustomButtonStyle.OK;
@@ -218,7 +218,7 @@ namespace AddinExpress.AddIns.Templates
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.BackColor = Color.FromArgb(241, 241, 241);
             this.CancelButton = this.buttonOK;
-            this.ClientSize = new Size(420, 188);
+            this.ClientSize = new Size(420, 206);
             this.Controls.Add(this.labelName);
             this.Controls.Add(this.labelVersion);
             this.Controls.Add(this.labelState);
