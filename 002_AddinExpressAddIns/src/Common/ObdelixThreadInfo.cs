@@ -276,7 +276,7 @@ namespace AddinExpress.AddIns.Common
                 getBuyPageUrl(true),
                 Properties.ProductVersion,
                 Properties.HelpFilename,
-                this.appObject, null);
+                this.appObject, Properties.ProductIcon);
 
             if (freeVersion) {
                 // this will always show the Free Version mode of about form
@@ -384,7 +384,7 @@ namespace AddinExpress.AddIns.Common
                 getBuyPageUrl(false),
                 this.getProductUninstallCode(),
                 Properties.HelpFilename, 
-                this.appObject, null);
+                this.appObject, Properties.ProductIcon);
 
             // The trial form is disposed after it is shown. The about form is only dereferenced,
             // not disposed.
