@@ -83,7 +83,7 @@ namespace OutlookStandIn
     public class ExplorerWindow : Form
     {
         private readonly Host host;
-        public readonly Panel PaneRegion = new Panel { Dock = DockStyle.Right, Width = 270, BorderStyle = BorderStyle.FixedSingle };
+        public readonly Panel PaneRegion = new Panel { Dock = DockStyle.Top, Height = 40, BorderStyle = BorderStyle.FixedSingle };
         public readonly ListBox FolderList = new ListBox { Dock = DockStyle.Left, Width = 130, IntegralHeight = false };
         public readonly ListView MessageList = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false };
         public readonly TextBox ReadingPane = new TextBox { Dock = DockStyle.Bottom, Height = 150, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
@@ -141,7 +141,7 @@ namespace OutlookStandIn
             Controls.Add(MessageList);
             Controls.Add(ReadingPane);
             Controls.Add(InlinePanel);
-            Controls.Add(new Splitter { Dock = DockStyle.Right });
+            Controls.Add(new Splitter { Dock = DockStyle.Top });
             Controls.Add(PaneRegion);
             Controls.Add(FolderList);
             Controls.Add(Ribbon);
