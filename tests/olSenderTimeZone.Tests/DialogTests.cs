@@ -13,6 +13,7 @@ using HarmonyLib;
 using Microsoft.Win32;
 using OutlookStandIn;
 using Xunit;
+using static olSenderTimeZone.Tests.TestHost;
 using strings = AddinExpress.AddIns.olSenderTimeZone.Localization.strings;
 using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
@@ -23,8 +24,6 @@ namespace olSenderTimeZone.Tests
     {
         const string Anna = "anna.schmidt@example.de";
 
-        static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
-        static fTimeZoneInfo Pane(Host h) { return h.ExplorerWindow.PaneRegion.Controls.OfType<fTimeZoneInfo>().Single(); }
         static void Click(Control c)
         {
             if (c is LinkLabel)
@@ -45,9 +44,7 @@ namespace olSenderTimeZone.Tests
             Host host = TestHost.Start();
             Ui.Do(() =>
             {
-                AddinSettingsNew.PaneVisible = true;
-                AddinManager.Getinstance().ShowInfo = true;
-                AddinManager.Getinstance().FirstFormShown = true;
+                TestHost.LicensedPath();
                 host.Select(host.Item(subject));
                 Host.Pump(300);
             });
@@ -95,7 +92,7 @@ namespace olSenderTimeZone.Tests
         public void J9_CustomizeDialogPinsZoneAndSentViewWithLiveClock()
         {
             Host host = Licensed("Meeting in Berlin");
-            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
             var tokyo = Utils.GetSystemTimeZones().Single(z => z.ID == "asia-tokyo");
             string pattern = AddinManager.Getinstance().LongDatePattern + ", " + AddinManager.Getinstance().ShortTimePattern;
             string caption = null, clock = null;
@@ -104,14 +101,14 @@ namespace olSenderTimeZone.Tests
             {
                 var seen = Dialogs(() => pane.RunCustomize(), f =>
                 {
-                    caption = F<Label>(f, "labelCaption").Text;
-                    var zone = F<ComboBoxEdit>(f, "comboBoxTimeZone");
+                    caption = Field<Label>(f, "labelCaption").Text;
+                    var zone = Field<ComboBoxEdit>(f, "comboBoxTimeZone");
                     zone.SelectedIndex = zone.Properties.Items.IndexOf(tokyo.Display);
-                    clock = F<Label>(f, "labelSenderTime").Text;
-                    var view = F<ComboBoxEdit>(f, "comboBoxView");
+                    clock = Field<Label>(f, "labelSenderTime").Text;
+                    var view = Field<ComboBoxEdit>(f, "comboBoxView");
                     views = view.Properties.Items.Count;
                     view.SelectedIndex = (int)SentViewType.Period;
-                    Click(F<Control>(f, "buttonOK"));
+                    Click(Field<Control>(f, "buttonOK"));
                 });
                 Assert.StartsWith("fTimeZoneSettings", seen.Single());
                 Assert.Equal(ui.TextSetTimeZone + " \"" + Anna + "\":", caption);
@@ -122,7 +119,7 @@ namespace olSenderTimeZone.Tests
                 Ui.Do(() =>
                 {
                     Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(pane).Contains(string.Format(ui.TextFormatSendersTime, t)));
-                    Assert.EndsWith(ui.TextAgo, F<string>(pane, "sentDate"));
+                    Assert.EndsWith(ui.TextAgo, Field<string>(pane, "sentDate"));
                 });
             }
             finally
@@ -136,20 +133,20 @@ namespace olSenderTimeZone.Tests
         public void J10_SettingsDialogSavesSentViewThatThePaneShows()
         {
             Host host = Licensed("Shipping schedule");
-            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
             try
             {
                 AddinSettingsNew.SentViewType = SentViewType.Period;
-                Ui.Do(() => { host.Select(host.Item("Meeting in Berlin")); Host.Pump(200); Assert.EndsWith(ui.TextAgo, F<string>(pane, "sentDate")); });
+                Ui.Do(() => { host.Select(host.Item("Meeting in Berlin")); Host.Pump(200); Assert.EndsWith(ui.TextAgo, Field<string>(pane, "sentDate")); });
                 int shown = -1;
                 string[] items = null;
                 var seen = Dialogs(() => ((IModule)AddinManager.Getinstance()).ShowAddinSettings(), f =>
                 {
-                    var view = F<ComboBoxEdit>(f, "comboBoxView");
+                    var view = Field<ComboBoxEdit>(f, "comboBoxView");
                     shown = view.SelectedIndex;
                     items = view.Properties.Items.Cast<string>().ToArray();
                     view.SelectedIndex = (int)SentViewType.SentTime;
-                    Click(F<Control>(f, "buttonOK"));
+                    Click(Field<Control>(f, "buttonOK"));
                 });
                 Assert.StartsWith("SettingsForm", seen.Single());
                 Assert.Equal((int)SentViewType.Period, shown);
@@ -161,8 +158,8 @@ namespace olSenderTimeZone.Tests
                     host.Select(host.Item("Shipping schedule"));
                     Host.Pump(200);
                     var m = AddinManager.Getinstance();
-                    Assert.Equal(new DateTime(2025, 7, 2, 9, 14, 58).ToString(m.LongDatePattern + ", " + m.ShortTimePattern), F<string>(pane, "sentDate"));
-                    Assert.Equal("(UTC-0500)", F<string>(pane, "sentZone"));
+                    Assert.Equal(new DateTime(2025, 7, 2, 9, 14, 58).ToString(m.LongDatePattern + ", " + m.ShortTimePattern), Field<string>(pane, "sentDate"));
+                    Assert.Equal("(UTC-0500)", Field<string>(pane, "sentZone"));
                 });
             }
             finally { AddinSettingsNew.SentViewType = SentViewType.SentTime; }
@@ -172,26 +169,26 @@ namespace olSenderTimeZone.Tests
         public void J11_PaneMenuOpensHelpHomeSupportAboutAndActivateShowsTrialDays()
         {
             Host host = Licensed("Meeting in Berlin");
-            fTimeZoneInfo pane = Ui.Get(() => Pane(host));
+            fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
             Harmony harmony = CatchLaunches();
             try
             {
                 string[] items = null;
                 Ui.Do(() =>
                 {
-                    Click(F<Control>(pane, "buttonMenu"));
-                    var menu = F<ContextMenuStrip>(pane, "contextMenu");
+                    Click(Field<Control>(pane, "buttonMenu"));
+                    var menu = Field<ContextMenuStrip>(pane, "contextMenu");
                     Assert.True(menu.Visible);
                     items = menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
                     menu.Close();
                     foreach (string n in new[] { "contextHelp", "contextHome", "contextSupport" })
-                        F<ToolStripItem>(pane, n).PerformClick();
+                        Field<ToolStripItem>(pane, n).PerformClick();
                 });
                 Assert.Equal(new[] { "Ixnenex.com", "Help", "Support", "About" }, items);
                 Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
                 Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
                 // About's Support link closes it with Ignore, and the support mail opens.
-                var seen = Dialogs(() => F<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(F<Control>(f, "linkSupport")));
+                var seen = Dialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
                 Assert.StartsWith("aboutForm", seen.Single());
                 Assert.Equal(4, launched.Count);
                 Assert.StartsWith("mailto:", launched[3]);
@@ -206,13 +203,13 @@ namespace olSenderTimeZone.Tests
                         m.TrialDays = days;
                         host.Select(host.Item(days > 0 ? "Shipping schedule" : "Meeting in Berlin"));
                         Host.Pump(300);
-                        var key = F<AddinExpress.AddIns.ObdelixControls.Button>(pane, "buttonActivate");
+                        var key = Field<AddinExpress.AddIns.ObdelixControls.Button>(pane, "buttonActivate");
                         Assert.True(key.Visible);
                         badges.Add(key.Badge);
                     }
                 });
                 Assert.Equal(new[] { 7, -1 }, badges);
-                Assert.StartsWith("aboutForm", Dialogs(() => Click(F<Control>(pane, "buttonActivate"))).Single());
+                Assert.StartsWith("aboutForm", Dialogs(() => Click(Field<Control>(pane, "buttonActivate"))).Single());
             }
             finally { harmony.UnpatchAll("tests.launches"); }
         }
@@ -229,9 +226,9 @@ namespace olSenderTimeZone.Tests
                 // The refusing licence: the ribbon toggle offers the trial dialog.
                 var seen = Dialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
                 {
-                    Click(F<Control>(f, "buttonKey"));
+                    Click(Field<Control>(f, "buttonKey"));
                     trialStays = f.DialogResult == DialogResult.None;
-                    Click(F<Control>(f, "buttonBuy"));
+                    Click(Field<Control>(f, "buttonBuy"));
                 });
                 Assert.Equal("trialForm: " + strings.ProductName + " | " + strings.ProductName + " | The trial period of " + strings.ProductName
                     + " has ended. Buy a licence to keep using it, or enter your licence key. | Buy now | Enter Code | Close", seen.Single());
@@ -239,10 +236,10 @@ namespace olSenderTimeZone.Tests
                 Assert.Equal(new[] { strings.ProductBuyPage }, launched);
                 seen = Dialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
                 {
-                    Click(F<Control>(f, "buttonKey"));
+                    Click(Field<Control>(f, "buttonKey"));
                     aboutStays = f.DialogResult == DialogResult.None;
-                    Click(F<Control>(f, "linkHome"));
-                    Click(F<Control>(f, "buttonOK"));
+                    Click(Field<Control>(f, "linkHome"));
+                    Click(Field<Control>(f, "buttonOK"));
                 });
                 Assert.StartsWith("aboutForm: About " + strings.ProductName + " | " + strings.ProductName + " | Version "
                     + typeof(AddinModule).Assembly.GetName().Version + " | The trial period of ", seen.Single());
@@ -273,12 +270,10 @@ namespace olSenderTimeZone.Tests
                 });
                 Ui.Do(() =>
                 {
-                    AddinSettingsNew.PaneVisible = true;
-                    AddinManager.Getinstance().ShowInfo = true;
-                    AddinManager.Getinstance().FirstFormShown = true;
+                    TestHost.LicensedPath();
                     host.Select(host.Item("Meeting in Berlin"));
                     Host.Pump(300);
-                    Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(Pane(host)).Contains(string.Format(ui.TextFormatSendersTime, t)));
+                    Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(Pane(host.ExplorerWindow.PaneRegion)).Contains(string.Format(ui.TextFormatSendersTime, t)));
                 });
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\" + strings.ProductProtKey))
                     Assert.Equal(new[] { Anna + "=asia-tokyo" }, key.GetValue("CustomTimeZones"));

@@ -9,6 +9,7 @@ using AddinExpress.MSO;
 using Microsoft.Win32;
 using OutlookStandIn;
 using Xunit;
+using static olSenderTimeZone.Tests.TestHost;
 using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
 namespace olSenderTimeZone.Tests
@@ -20,21 +21,10 @@ namespace olSenderTimeZone.Tests
         static Host StartWithPane()
         {
             Host host = TestHost.Start();
-            Ui.Do(() =>
-            {
-                AddinSettingsNew.PaneVisible = true;
-                AddinManager.Getinstance().ShowInfo = true;
-                AddinManager.Getinstance().FirstFormShown = true;
-            });
+            Ui.Do(TestHost.LicensedPath);
             return host;
         }
 
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static fTimeZoneInfo Pane(Control region) { return region.Controls.OfType<fTimeZoneInfo>().Single(); }
         static string Time(fTimeZoneInfo pane) { return Field<CustomButton>(pane, "buttonTime").Text; }
 
         // The three parts the sent label paints, or null when the label is hidden.

@@ -7,6 +7,7 @@ using AddinExpress.AddIns.olSenderTimeZone;
 using AddinExpress.MSO;
 using OutlookStandIn;
 using Xunit;
+using static olSenderTimeZone.Tests.TestHost;
 using messages = AddinExpress.AddIns.Templates.Localization.messages;
 using strings = AddinExpress.AddIns.olSenderTimeZone.Localization.strings;
 using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
@@ -15,8 +16,6 @@ namespace olSenderTimeZone.Tests
 {
     public class RibbonAndShutdownTests
     {
-        static fTimeZoneInfo Pane(Control region) { return region.Controls.OfType<fTimeZoneInfo>().SingleOrDefault(); }
-
         static string Shown(Control c)
         {
             return string.Join(" | ", new[] { c.Text }.Concat(c.Controls.Cast<Control>().Where(x => x.Visible).Select(Shown)).Where(t => !string.IsNullOrEmpty(t)));
@@ -143,8 +142,7 @@ namespace olSenderTimeZone.Tests
                 // The warning box: caption, text and its one button.
                 Assert.Equal("obdelixMessageBoxForm: " + strings.ProductNameShort + " | " + notSupported + " | OK", dialogs.Single());
                 // Behind the licence check: the pane on and the information allowed.
-                AddinSettingsNew.PaneVisible = true;
-                AddinManager.Getinstance().ShowInfo = AddinManager.Getinstance().FirstFormShown = true;
+                TestHost.LicensedPath();
                 host.Select(host.Item("Quarterly figures"));
                 Assert.Contains(notSupported, Ui.Texts(Pane(host.ExplorerWindow.PaneRegion)));
             });
