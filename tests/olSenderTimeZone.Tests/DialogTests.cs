@@ -51,32 +51,6 @@ namespace olSenderTimeZone.Tests
             return host;
         }
 
-        // Runs open on the UI thread; each modal dialog is recorded, handed to the next step, then closed if still open.
-        static List<string> Dialogs(Action open, params Action<Form>[] steps)
-        {
-            var seen = new List<string>();
-            Exception error = null;
-            Ui.Do(() =>
-            {
-                var timer = new Timer { Interval = 150 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
-                    {
-                        seen.Add(f.GetType().Name + ": " + Ui.Texts(f));
-                        try { if (seen.Count <= steps.Length) steps[seen.Count - 1](f); }
-                        catch (Exception x) { error = error ?? x; }
-                        if (f.DialogResult == DialogResult.None)
-                            f.DialogResult = DialogResult.Cancel;
-                    }
-                };
-                timer.Start();
-                try { open(); Host.Pump(300); } finally { timer.Stop(); timer.Dispose(); }
-            });
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-            return seen;
-        }
-
         // What Process.Start would open (URL, mailto), recorded instead of launched.
         static readonly List<string> launched = new List<string>();
         static Harmony CatchLaunches()
@@ -99,7 +73,7 @@ namespace olSenderTimeZone.Tests
             int views = 0;
             try
             {
-                var seen = Dialogs(() => pane.RunCustomize(), f =>
+                var seen = Ui.WithDialogs(() => pane.RunCustomize(), f =>
                 {
                     caption = Field<Label>(f, "labelCaption").Text;
                     var zone = Field<ComboBoxEdit>(f, "comboBoxTimeZone");
@@ -140,7 +114,7 @@ namespace olSenderTimeZone.Tests
                 Ui.Do(() => { host.Select(host.Item("Meeting in Berlin")); Host.Pump(200); Assert.EndsWith(ui.TextAgo, Field<string>(pane, "sentDate")); });
                 int shown = -1;
                 string[] items = null;
-                var seen = Dialogs(() => ((IModule)AddinManager.Getinstance()).ShowAddinSettings(), f =>
+                var seen = Ui.WithDialogs(() => ((IModule)AddinManager.Getinstance()).ShowAddinSettings(), f =>
                 {
                     var view = Field<ComboBoxEdit>(f, "comboBoxView");
                     shown = view.SelectedIndex;
@@ -188,7 +162,7 @@ namespace olSenderTimeZone.Tests
                 Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
                 Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
                 // About's Support link closes it with Ignore, and the support mail opens.
-                var seen = Dialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
+                var seen = Ui.WithDialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
                 Assert.StartsWith("aboutForm", seen.Single());
                 Assert.Equal(4, launched.Count);
                 Assert.StartsWith("mailto:", launched[3]);
@@ -209,7 +183,7 @@ namespace olSenderTimeZone.Tests
                     }
                 });
                 Assert.Equal(new[] { 7, -1 }, badges);
-                Assert.StartsWith("aboutForm", Dialogs(() => Click(Field<Control>(pane, "buttonActivate"))).Single());
+                Assert.StartsWith("aboutForm", Ui.WithDialogs(() => Click(Field<Control>(pane, "buttonActivate"))).Single());
             }
             finally { harmony.UnpatchAll("tests.launches"); }
         }
@@ -224,7 +198,7 @@ namespace olSenderTimeZone.Tests
                 bool trialStays = false, aboutStays = false;
                 DialogResult about = DialogResult.None;
                 // The refusing licence: the ribbon toggle offers the trial dialog.
-                var seen = Dialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
+                var seen = Ui.WithDialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
                 {
                     Click(Field<Control>(f, "buttonKey"));
                     trialStays = f.DialogResult == DialogResult.None;
@@ -234,7 +208,7 @@ namespace olSenderTimeZone.Tests
                     + " has ended. Buy a licence to keep using it, or enter your licence key. | Buy now | Enter Code | Close", seen.Single());
                 Assert.True(trialStays);
                 Assert.Equal(new[] { strings.ProductBuyPage }, launched);
-                seen = Dialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
+                seen = Ui.WithDialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
                 {
                     Click(Field<Control>(f, "buttonKey"));
                     aboutStays = f.DialogResult == DialogResult.None;

@@ -122,19 +122,7 @@ namespace olSenderTimeZone.Tests
             // The warning comes during start-up: its closer starts before the host.
             var dialogs = new List<string>();
             Timer closer = null;
-            var host = TestHost.Start("99.0", () =>
-            {
-                closer = new Timer { Interval = 150 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        dialogs.Add(f.GetType().Name + ": " + Shown(f));
-                        f.Close();
-                    }
-                };
-                closer.Start();
-            });
+            var host = TestHost.Start("99.0", () => closer = Ui.CloseDialogs(dialogs, Shown));
             string notSupported = string.Format(messages.NotSupportVersionFormat, strings.ProductNameShort, typeof(AddinModule).Assembly.GetName().Version);
             Ui.Do(() =>
             {
