@@ -117,6 +117,7 @@ namespace TemplatesExample
         static void Main(string[] args)
         {
             bool auto = args.Contains("--auto");
+            ShellStandIn.ShellOpen.Patch();
             var update = new ExampleUpdate { BaseUrl = StartSite() };
             var main = new Form { Text = "Example Add-in", ClientSize = new Size(330, 620), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
             var pane = new TaskPaneTemplate { Dock = DockStyle.Fill, ShowOptionsButton = BarItemVisibility.Always };

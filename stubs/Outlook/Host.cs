@@ -42,13 +42,14 @@ namespace OutlookStandIn
             Explorer = new OutlookExplorer(this);
         }
 
-        // Fills the registry, patches ReleaseComObject, reads the mail folder, registers the add-in,
+        // Fills the registry, patches ReleaseComObject and the shell's open, reads the mail folder, registers the add-in,
         // opens the explorer and connects the add-in. The add-in's deferred start-up (MSG_INIT_FORMS)
         // arrives about 0.5 s later through the message queue: call Pump (or run a message loop).
         public static Host Start(string mailFolder, string version = "16.0", int language = 1033, bool showWindows = true)
         {
             HostSetup.FillTimeZoneRegistry();
             HostSetup.PatchReleaseComObject();
+            ShellStandIn.ShellOpen.Patch();
             Host h = new Host(version, language, showWindows);
             Current = h;
             h.Folders = FolderNames.Select(n => new MailFolder(n, Mail.IdOf("folder/" + n))).ToList();

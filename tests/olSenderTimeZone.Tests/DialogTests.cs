@@ -9,9 +9,9 @@ using System.Windows.Forms;
 using AddinExpress.AddIns.Common;
 using AddinExpress.AddIns.olSenderTimeZone;
 using DevExpress.XtraEditors;
-using HarmonyLib;
 using Microsoft.Win32;
 using OutlookStandIn;
+using ShellStandIn;
 using Xunit;
 using static olSenderTimeZone.Tests.TestHost;
 using strings = AddinExpress.AddIns.olSenderTimeZone.Localization.strings;
@@ -51,16 +51,12 @@ namespace olSenderTimeZone.Tests
             return host;
         }
 
-        // What Process.Start would open (URL, mailto), recorded instead of launched.
-        static readonly List<string> launched = new List<string>();
-        static Harmony CatchLaunches()
+        // What the shell stand-in was asked to open (URL, mailto), from this test on.
+        static List<string> Launched()
         {
-            launched.Clear();
-            var h = new Harmony("tests.launches");
-            h.Patch(typeof(Process).GetMethod("Start", Type.EmptyTypes), new HarmonyMethod(typeof(DialogTests).GetMethod(nameof(LaunchPrefix), BindingFlags.NonPublic | BindingFlags.Static)));
-            return h;
+            ShellOpen.Opened.Clear();
+            return ShellOpen.Opened;
         }
-        static bool LaunchPrefix(Process __instance, ref bool __result) { launched.Add(__instance.StartInfo.FileName); __result = false; return false; }
 
         [Fact]
         public void J9_CustomizeDialogPinsZoneAndSentViewWithLiveClock()
@@ -144,85 +140,77 @@ namespace olSenderTimeZone.Tests
         {
             Host host = Licensed("Meeting in Berlin");
             fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
-            Harmony harmony = CatchLaunches();
-            try
+            var launched = Launched();
+            string[] items = null;
+            Ui.Do(() =>
             {
-                string[] items = null;
-                Ui.Do(() =>
+                Click(Field<Control>(pane, "buttonMenu"));
+                var menu = Field<ContextMenuStrip>(pane, "contextMenu");
+                Assert.True(menu.Visible);
+                items = menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+                menu.Close();
+                foreach (string n in new[] { "contextHelp", "contextHome", "contextSupport" })
+                    Field<ToolStripItem>(pane, n).PerformClick();
+            });
+            Assert.Equal(new[] { "Ixnenex.com", "Help", "Support", "About" }, items);
+            Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
+            Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
+            // About's Support link closes it with Ignore, and the support mail opens.
+            var seen = Ui.WithDialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
+            Assert.StartsWith("aboutForm", seen.Single());
+            Assert.Equal(4, launched.Count);
+            Assert.StartsWith("mailto:", launched[3]);
+            // The key button: trial days as a badge, none when no day is left; it opens the about dialog.
+            var badges = new List<int>();
+            Ui.Do(() =>
+            {
+                var m = AddinManager.Getinstance();
+                m.ShowActivateButton = true;
+                foreach (int days in new[] { 7, 0 })
                 {
-                    Click(Field<Control>(pane, "buttonMenu"));
-                    var menu = Field<ContextMenuStrip>(pane, "contextMenu");
-                    Assert.True(menu.Visible);
-                    items = menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
-                    menu.Close();
-                    foreach (string n in new[] { "contextHelp", "contextHome", "contextSupport" })
-                        Field<ToolStripItem>(pane, n).PerformClick();
-                });
-                Assert.Equal(new[] { "Ixnenex.com", "Help", "Support", "About" }, items);
-                Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
-                Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
-                // About's Support link closes it with Ignore, and the support mail opens.
-                var seen = Ui.WithDialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
-                Assert.StartsWith("aboutForm", seen.Single());
-                Assert.Equal(4, launched.Count);
-                Assert.StartsWith("mailto:", launched[3]);
-                // The key button: trial days as a badge, none when no day is left; it opens the about dialog.
-                var badges = new List<int>();
-                Ui.Do(() =>
-                {
-                    var m = AddinManager.Getinstance();
-                    m.ShowActivateButton = true;
-                    foreach (int days in new[] { 7, 0 })
-                    {
-                        m.TrialDays = days;
-                        host.Select(host.Item(days > 0 ? "Shipping schedule" : "Meeting in Berlin"));
-                        Host.Pump(300);
-                        var key = Field<AddinExpress.AddIns.ObdelixControls.Button>(pane, "buttonActivate");
-                        Assert.True(key.Visible);
-                        badges.Add(key.Badge);
-                    }
-                });
-                Assert.Equal(new[] { 7, -1 }, badges);
-                Assert.StartsWith("aboutForm", Ui.WithDialogs(() => Click(Field<Control>(pane, "buttonActivate"))).Single());
-            }
-            finally { harmony.UnpatchAll("tests.launches"); }
+                    m.TrialDays = days;
+                    host.Select(host.Item(days > 0 ? "Shipping schedule" : "Meeting in Berlin"));
+                    Host.Pump(300);
+                    var key = Field<AddinExpress.AddIns.ObdelixControls.Button>(pane, "buttonActivate");
+                    Assert.True(key.Visible);
+                    badges.Add(key.Badge);
+                }
+            });
+            Assert.Equal(new[] { 7, -1 }, badges);
+            Assert.StartsWith("aboutForm", Ui.WithDialogs(() => Click(Field<Control>(pane, "buttonActivate"))).Single());
         }
 
         [Fact]
         public void J12_TrialAndAboutDialogsShowLicenceStateRefuseKeysAndOpenPages()
         {
             Host host = TestHost.Start();
-            Harmony harmony = CatchLaunches();
-            try
+            var launched = Launched();
+            bool trialStays = false, aboutStays = false;
+            DialogResult about = DialogResult.None;
+            // The refusing licence: the ribbon toggle offers the trial dialog.
+            var seen = Ui.WithDialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
             {
-                bool trialStays = false, aboutStays = false;
-                DialogResult about = DialogResult.None;
-                // The refusing licence: the ribbon toggle offers the trial dialog.
-                var seen = Ui.WithDialogs(() => Click(host.ExplorerWindow.Ribbon.Buttons.Single()), f =>
-                {
-                    Click(Field<Control>(f, "buttonKey"));
-                    trialStays = f.DialogResult == DialogResult.None;
-                    Click(Field<Control>(f, "buttonBuy"));
-                });
-                Assert.Equal("trialForm: " + strings.ProductName + " | " + strings.ProductName + " | The trial period of " + strings.ProductName
-                    + " has ended. Buy a licence to keep using it, or enter your licence key. | Buy now | Enter Code | Close", seen.Single());
-                Assert.True(trialStays);
-                Assert.Equal(new[] { strings.ProductBuyPage }, launched);
-                seen = Ui.WithDialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
-                {
-                    Click(Field<Control>(f, "buttonKey"));
-                    aboutStays = f.DialogResult == DialogResult.None;
-                    Click(Field<Control>(f, "linkHome"));
-                    Click(Field<Control>(f, "buttonOK"));
-                });
-                Assert.StartsWith("aboutForm: About " + strings.ProductName + " | " + strings.ProductName + " | Version "
-                    + typeof(AddinModule).Assembly.GetName().Version + " | The trial period of ", seen.Single());
-                Assert.Contains("| Buy now | Enter Code | OK", seen.Single());
-                Assert.True(aboutStays);
-                Assert.Equal(DialogResult.OK, about);
-                Assert.Equal(new[] { strings.ProductBuyPage, strings.ProductHomePage }, launched);
-            }
-            finally { harmony.UnpatchAll("tests.launches"); }
+                Click(Field<Control>(f, "buttonKey"));
+                trialStays = f.DialogResult == DialogResult.None;
+                Click(Field<Control>(f, "buttonBuy"));
+            });
+            Assert.Equal("trialForm: " + strings.ProductName + " | " + strings.ProductName + " | The trial period of " + strings.ProductName
+                + " has ended. Buy a licence to keep using it, or enter your licence key. | Buy now | Enter Code | Close", seen.Single());
+            Assert.True(trialStays);
+            Assert.Equal(new[] { strings.ProductBuyPage }, launched);
+            seen = Ui.WithDialogs(() => { using (var ti = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) about = ti.ShowAboutForm(false); }, f =>
+            {
+                Click(Field<Control>(f, "buttonKey"));
+                aboutStays = f.DialogResult == DialogResult.None;
+                Click(Field<Control>(f, "linkHome"));
+                Click(Field<Control>(f, "buttonOK"));
+            });
+            Assert.StartsWith("aboutForm: About " + strings.ProductName + " | " + strings.ProductName + " | Version "
+                + typeof(AddinModule).Assembly.GetName().Version + " | The trial period of ", seen.Single());
+            Assert.Contains("| Buy now | Enter Code | OK", seen.Single());
+            Assert.True(aboutStays);
+            Assert.Equal(DialogResult.OK, about);
+            Assert.Equal(new[] { strings.ProductBuyPage, strings.ProductHomePage }, launched);
         }
 
         [Fact]
