@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -215,6 +216,11 @@ namespace olSenderTimeZone.Tests
                         Assert.Equal(dark ? Consts.DarkThemeTextColor2 : Consts.LightThemeTextColor2, Field<Control>(pane, "labelSent").ForeColor);
                         Assert.Equal(dark ? Consts.DarkThemeTextColor : Consts.LightThemeTextColor, Field<CustomButton>(pane, "buttonTime").AdditionalCaptionColor);
                         Assert.Equal(dark ? Consts.DarkThemeBorderColor : Consts.LightThemeBorderColor, Field<Control>(pane, "lineControlBottom").ForeColor);
+                        // The text is painted on the form's and the panel's background, which follow the scheme too.
+                        Color back = dark ? Consts.DarkThemeBackColor : Consts.LightThemeBackColor;
+                        Assert.Equal(new[] { back, back }, new[] { pane.BackColor, Field<Control>(pane, "panelControls").BackColor });
+                        Assert.NotEqual(back, pane.ForeColor);
+                        Assert.NotEqual(back, Field<Control>(pane, "labelSent").ForeColor);
                     }
                 }
             });

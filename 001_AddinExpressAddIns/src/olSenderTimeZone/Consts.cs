@@ -58,13 +58,15 @@ namespace AddinExpress.AddIns.olSenderTimeZone
         public static Color DarkThemeTextColor = Color.FromArgb(255, 255, 255),
             DarkThemeTextColor2 = Color.FromArgb(240, 240, 240),
             DarkThemeTextColor3 = Color.FromArgb(255, 255, 255),
-            DarkThemeBorderColor = Color.FromArgb(68, 68, 68);
+            DarkThemeBorderColor = Color.FromArgb(68, 68, 68),
+            DarkThemeBackColor = Color.FromArgb(38, 38, 38);
 
         // LIGHT THEME
         public static Color LightThemeTextColor = Color.FromArgb(68, 68, 68),
             LightThemeTextColor2 = Color.FromArgb(102, 102, 102),
             LightThemeTextColor3 = Color.FromArgb(40, 40, 40),
-            LightThemeBorderColor = Color.FromArgb(229, 229, 229);
+            LightThemeBorderColor = Color.FromArgb(229, 229, 229),
+            LightThemeBackColor = Color.White;
 
         public static string LocalAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
         public static string RoamingAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);

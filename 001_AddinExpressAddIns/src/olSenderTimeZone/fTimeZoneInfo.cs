@@ -279,6 +279,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
         {
             bool dark = (theme == OfficeColorScheme.DarkGray) || (theme == OfficeColorScheme.Black);
             this.ForeColor = dark ? Consts.DarkThemeTextColor3 : Consts.LightThemeTextColor3;
+            this.BackColor = this.panelControls.BackColor = dark ? Consts.DarkThemeBackColor : Consts.LightThemeBackColor;
             this.buttonTime.AdditionalCaptionColor = dark ? Consts.DarkThemeTextColor : Consts.LightThemeTextColor;
             this.buttonTime.ForeColor = this.buttonTime.DisabledTextColor = this.labelSent.ForeColor = dark ? Consts.DarkThemeTextColor2 : Consts.LightThemeTextColor2;
             this.lineControlBottom.UseDefaultStyle = false;
