@@ -90,7 +90,17 @@ namespace olSenderTimeZone.Tests
                 {
                     Assert.Contains(Clock(540, AddinManager.Getinstance().ShortTimePattern), t => Ui.Texts(pane).Contains(string.Format(ui.TextFormatSendersTime, t)));
                     Assert.EndsWith(ui.TextAgo, Field<string>(pane, "sentDate"));
+                    host.Select(host.Item("Weekly digest (no Date line)"));
                 });
+                // A sender with no zone offers the sent time view alone, and OK saves that view.
+                AddinSettingsNew.SentViewType = SentViewType.SentTime;
+                Ui.WithDialogs(() => pane.RunCustomize(), f =>
+                {
+                    views = Field<ComboBoxEdit>(f, "comboBoxView").Properties.Items.Count;
+                    Click(Field<Control>(f, "buttonOK"));
+                });
+                Assert.Equal(1, views);
+                Assert.Equal(SentViewType.SentTime, AddinSettingsNew.SentViewType);
             }
             finally
             {
@@ -239,6 +249,10 @@ namespace olSenderTimeZone.Tests
                 });
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\" + strings.ProductProtKey))
                     Assert.Equal(new[] { Anna + "=asia-tokyo" }, key.GetValue("CustomTimeZones"));
+                // The last zone removed stays removed at the next start, though the old file is still there.
+                AddinSettingsNew.RemoveCustomTimeZone(Anna);
+                AddinSettingsNew.CustomTimeZones = null;
+                Assert.Null(Utils.GetCustomTimeZoneFor(Anna));
             }
             finally
             {

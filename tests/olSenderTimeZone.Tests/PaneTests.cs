@@ -123,6 +123,14 @@ namespace olSenderTimeZone.Tests
                 fTimeZoneInfo replyPane = Pane(host.InspectorWindows[host.Inspectors.Single(i => i.CurrentItem == reply)].PaneRegion);
                 Assert.Contains(Time(replyPane), SenderTime(330));
                 Assert.Equal(SentAt(2025, 7, 1, 10, 31, ui.TextSentReplyInfo, "(UTC+0530)"), Sent(replyPane));
+
+                // A reply to one of the user's own sent items leaves the explorer pane empty, not on the mail before it.
+                Mail toOwn = host.Reply(host.Item("RE: Quarterly figures"), false);
+                fTimeZoneInfo explorerPane = Pane(host.ExplorerWindow.PaneRegion);
+                host.Select(host.Item("Meeting in Berlin"));
+                host.Select(toOwn);
+                Assert.Equal(ui.TextNoInformation, Time(explorerPane));
+                Assert.Null(Sent(explorerPane));
             });
         }
 

@@ -232,8 +232,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         // save to registry
         if (CustomTimeZones == null || CustomTimeZones.Count == 0)
         {
-          // An empty list is stored as an empty string rather than a string array.
-          setRegistryValue("CustomTimeZones", String.Empty);
+          // An empty list is stored as an empty string array, so that restore does not take the
+          // old file again.
+          setRegistryValue("CustomTimeZones", new string[0]);
         }
         else
         {
@@ -267,9 +268,10 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
           // try to read old file version
           if (Directory.Exists(Path.GetDirectoryName(settingsFullFileName)))
           {
+            FileStream _iStream = null;
             try
             {
-              FileStream _iStream = new FileStream(settingsFullFileName, FileMode.Open);
+              _iStream = new FileStream(settingsFullFileName, FileMode.Open);
               if (_iStream == null)
               {
                 return;
@@ -297,6 +299,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             }
             catch
             {
+              if (_iStream != null) _iStream.Close();
             }
           }
         }

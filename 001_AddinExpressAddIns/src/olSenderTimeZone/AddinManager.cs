@@ -620,6 +620,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             catch(System.Exception ex) {
                 Logger.AddException("AddinManager.showOrHideForms", ex);
             }
+            finally {
+                if(activeInspector != null) Marshal.ReleaseComObject(activeInspector);
+                activeInspector = null;
+                if(activeExplorer != null) Marshal.ReleaseComObject(activeExplorer);
+                activeExplorer = null;
+            }
         }
 
         static AddinManager() {

@@ -240,6 +240,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                     else
                     {
                         MailItem mailItem = null;
+                        // Cleared first: a missing original or one of the user's own sent items
+                        // leaves the pane empty, not showing the previous message.
+                        SenderTZI.DateState = eDateState.Empty;
                         try
                         {
                             mailItem = Utils.GetMailItemFromEntryID(entryID);
@@ -509,6 +512,8 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                     return;
                 }
 
+                if (SenderTZI != null)
+                    SenderTZI.Destroy();
                 SenderTZI = new SenderTimeZoneInfo();
                 
                 if (this.ExplorerObj != null)
@@ -665,8 +670,10 @@ namespace AddinExpress.AddIns.olSenderTimeZone
             
             RefreshLabels();
 
-            // A new timer is created on each show. Its ticks keep the sender's current time up to
-            // date.
+            // A new timer is created on each show, and the one of an earlier show is released. Its
+            // ticks keep the sender's current time up to date.
+            if (timeZoneRefreshInfoTimer != null)
+                timeZoneRefreshInfoTimer.Dispose();
             timeZoneRefreshInfoTimer = new System.Windows.Forms.Timer();
             // 10000 ms gives one refresh of the labels every 10 seconds.
             timeZoneRefreshInfoTimer.Interval = 10000; // 10 sec

@@ -156,7 +156,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                 }
                 else {
                     this.comboBoxView.Properties.Items.Add(this.ParentTimeZoneInfo.SenderTZI.GetSentString(SentViewType.SentTime, true));
-                    // With a single item, index 0 is selected, and OK saves that value.
+                    // With a single item, index 0 is selected, and OK saves the sent time view.
                     this.comboBoxView.SelectedIndex = 0;
                 }
             }
@@ -295,7 +295,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         private void onButtonOK_Click(object sender, EventArgs e) {
             try {
                 // The chosen view is saved for all senders, not per sender.
-                AddinSettingsNew.SentViewType = (SentViewType)(this.comboBoxView.SelectedIndex);
+                AddinSettingsNew.SentViewType = this.comboBoxView.Properties.Items.Count == 1 ? SentViewType.SentTime : (SentViewType)(this.comboBoxView.SelectedIndex);
                 if (this.CurrentTimeZone != null) {
                     // The choice is saved to settings first, then the in-memory sender info is
                     // updated, so the explorer refresh and the parent labels read the new zone.

@@ -17,7 +17,10 @@ namespace AddinExpress.AddIns.olSenderTimeZone
         {
             RegistryKey AddinRegKey = Registry.CurrentUser.OpenSubKey(ARegistryPath, true);
             if (AddinRegKey != null)
+            {
                 RegKey = AddinRegKey.CreateSubKey("Settings");
+                AddinRegKey.Close();
+            }
         }
         #region REG_SZ
         // @FirstStart property
