@@ -65,13 +65,13 @@ namespace olSenderTimeZone.Tests
         class Net : INetworkUpdate
         {
             public string Url;
-            public bool Launched;
+            public string Launched;
             public string VersionInfoFilePath() { return Url + "version_info.xml"; }
             public string ProductName { get { return "Library Test Add-in"; } }
             public bool CheckForUpdatesAtStartup { get; set; } = true;
             public bool UpdateWhenOkClicked { get { return true; } }
             public string CheckForMSIUpdates(IWebProxy proxy) { return Url + "setup.exe"; }
-            public void LaunchMSIUpdates(IWebProxy proxy, string updateUrl) { Launched = true; }
+            public void LaunchMSIUpdates(IWebProxy proxy, string updateUrl) { Launched = updateUrl; }
         }
 
         static string VersionInfo(string version, string url)
@@ -97,7 +97,7 @@ namespace olSenderTimeZone.Tests
                 var dialogs = Ui.WithDialogs(() => Updater.CheckForUpdatesAtStartup(net));
                 Assert.Contains("A new version is available", Assert.Single(dialogs));
                 Assert.Contains("Fixes", dialogs[0]);
-                Assert.False(net.Launched); // the dialog was cancelled
+                Assert.Null(net.Launched); // the dialog was cancelled
 
                 UpdateInfo info;
                 Assert.True(Check(site, out info));
@@ -118,6 +118,17 @@ namespace olSenderTimeZone.Tests
                 Assert.Empty(Ui.Get(() => Application.OpenForms.OfType<ProgressForm>().ToList()));
                 Directory.Delete(Path.GetDirectoryName(info.MsiPath), true);
             }
+        }
+
+        [Theory]
+        [InlineData(null, "http://127.0.0.1:1/Files/setup.exe")] // no loader name in the additional info
+        [InlineData("Loader.exe", "http://127.0.0.1:1/Files/Loader.exe")]
+        public void L1_UpdateStartLaunchesTheLoaderAtTheSetupsAddress(string loader, string launched)
+        {
+            var net = new Net { Url = "http://127.0.0.1:1/Files/" };
+            Updater.ObdelixUpdateStart(net, new UpdateInfo { LoaderFileName = loader });
+            for (int i = 0; i < 500 && net.Launched == null; i++) Thread.Sleep(10);
+            Assert.Equal(launched, net.Launched);
         }
 
         [Theory]
@@ -184,6 +195,9 @@ namespace olSenderTimeZone.Tests
             ReadWriteSerializeHelper.SaveToFile(infoPath, true, info);
             ReadWriteSerializeHelper.SaveToFile(templatesPath, true, templates);
             Assert.DoesNotContain("xmlns:xsi", File.ReadAllText(infoPath));
+            Assert.Throws<IOException>(() => new VersionAdditionalInfo().SaveToFile(infoPath, false));
+            Assert.Contains("name=\"3.1\"", File.ReadAllText(infoPath));
+            Assert.All(templates.Messages, m => Assert.Contains("addin=" + m.AddinCode + "&", m.UpdateLinkFile));
 
             var back = (VersionAdditionalInfo)ReadWriteSerializeHelper.GetFromFile(infoPath, typeof(VersionAdditionalInfo));
             ReadWriteSerializeHelper.CheckForDeserializationCallbacks(back);

@@ -104,7 +104,7 @@ namespace AddinExpress.AddIns.Publish
 				AddinCode = "xl-suite",
 				UserMessage = "Ultimate Suite {0} is now available.",
 				UpdateLinkPage = "https://www.vendor.example/downloads/excel-collection.php?r1=download-update&r2=xl-suite&r3=check-update",
-				UpdateLinkFile = "https://www.vendor.example/files/get.php?addin=xl-merge-tables-excel&f=check-update",
+				UpdateLinkFile = "https://www.vendor.example/files/get.php?addin=xl-suite&f=check-update",
 				UpdateWhenOkClicked = false
 			});
 
@@ -195,16 +195,6 @@ namespace AddinExpress.AddIns.Publish
 				UserMessage = "Random Sorter {0} is now available.",
 				UpdateLinkPage = "https://www.vendor.example/downloads/registered-users.php?r1=download-update&r2=xl-random-sorter&r3=check-update",
 				UpdateLinkFile = "https://www.vendor.example/files/get.php?addin=xl-random-sorter&f=check-update",
-				UpdateWhenOkClicked = false
-			});
-
-			//Advanced Find & Replace:             xl-find-replace
-			this.Messages.Add(new Message(this)
-			{
-				AddinCode = "xl-find-replace",
-				UserMessage = "Advanced Find & Replace {0} is now available.",
-				UpdateLinkPage = "https://www.vendor.example/downloads/registered-users.php?r1=download-update&r2=xl-find-replace&r3=check-update",
-				UpdateLinkFile = "https://www.vendor.example/files/get.php?addin=xl-find-replace&f=check-update",
 				UpdateWhenOkClicked = false
 			});
 

@@ -36,7 +36,8 @@ namespace AddinExpress.AddIns.Publish{
         }
 
         /// <summary>
-        /// Same steps as ReadWriteSerializeHelper.SaveToFile, for this type.
+        /// Same steps as ReadWriteSerializeHelper.SaveToFile, for this type. With overwrite false an
+        /// existing file is kept and IOException is thrown.
         /// </summary>
         internal void SaveToFile(string filePath, bool overwrite)
         {
@@ -53,7 +54,7 @@ namespace AddinExpress.AddIns.Publish{
             ns.Add(string.Empty, string.Empty);
 
             var serializer = new XmlSerializer(GetType());
-            using (TextWriter writer = new StreamWriter(filePath))
+            using (TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
             {
                 serializer.Serialize(writer, this, ns);
             }

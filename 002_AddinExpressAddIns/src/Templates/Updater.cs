@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml.Linq;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Net;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -267,6 +268,8 @@ namespace AddinExpress.AddIns.Templates
             }
             catch 
 			{ 
+				if (e.Cancelled || e.Error != null)
+					return;
 			}
 
 			doDownloadComplete(info);
@@ -308,7 +311,7 @@ namespace AddinExpress.AddIns.Templates
                 if (response.ContentLength == 0)
                     return string.Empty;
                 Stream responseStream = response.GetResponseStream();
-                StreamReader reader = new StreamReader(responseStream, Encoding.GetEncoding(response.CharacterSet));
+                StreamReader reader = new StreamReader(responseStream, string.IsNullOrEmpty(response.CharacterSet) ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet));
                 sRes = reader.ReadToEnd();
                 reader.Close();
                 responseStream.Flush();
@@ -354,11 +357,13 @@ namespace AddinExpress.AddIns.Templates
             webrequest.Proxy = GetProxy(networkfile);
             webrequest.ContentLength = 0;
 
-            HttpWebResponse response = (HttpWebResponse)webrequest.GetResponse();
-            if (response.StatusCode != HttpStatusCode.OK)
-                return null;
+            using (HttpWebResponse response = (HttpWebResponse)webrequest.GetResponse())
+            {
+                if (response.StatusCode != HttpStatusCode.OK)
+                    return null;
 
-            return getResponseRawString(response);
+                return getResponseRawString(response);
+            }
         }
 
 		public static void CheckForUpdatesAtStartup(INetworkUpdate networkUpdateObject)
@@ -526,8 +531,8 @@ namespace AddinExpress.AddIns.Templates
 				updateProc.StartInfo.CreateNoWindow = true;
 				updateProc.Start();
 			}
-			catch (Exception)
-			{ }
+			catch (Exception ex)
+			{ Messages.ShowError(ex.Message, "msiexec.exe"); }
 		}
 
         public static void ObdelixUpdateStart(INetworkUpdate networkUpdate, UpdateInfo updateInfo)
@@ -536,7 +541,8 @@ namespace AddinExpress.AddIns.Templates
             updateUrl = networkUpdate.CheckForMSIUpdates(GetProxy(networkUpdate.VersionInfoFilePath()));
             if (updateUrl.Length > 0)
             {
-                updateUrl = updateUrl.ToLower().Replace("setup.exe", updateInfo.LoaderFileName);
+                if (!string.IsNullOrEmpty(updateInfo.LoaderFileName))
+                    updateUrl = Regex.Replace(updateUrl, @"setup\.exe", m => updateInfo.LoaderFileName, RegexOptions.IgnoreCase);
                 AbortableBackgroundWorker sync = new AbortableBackgroundWorker();
                 sync.DoWork += (s, e) =>
                 {
@@ -544,7 +550,12 @@ namespace AddinExpress.AddIns.Templates
                     {
                         networkUpdate.LaunchMSIUpdates(GetProxy(networkUpdate.VersionInfoFilePath()), updateUrl);
                     }
-                    catch { }
+                    catch (Exception ex) { e.Result = ex; }
+                };
+                sync.RunWorkerCompleted += (s, e) =>
+                {
+                    if (!e.Cancelled && e.Result is Exception)
+                        Messages.ShowError(((Exception)e.Result).Message, networkUpdate.ProductName);
                 };
                 sync.RunWorkerAsync();
             }
