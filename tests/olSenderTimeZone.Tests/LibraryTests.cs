@@ -196,6 +196,7 @@ namespace olSenderTimeZone.Tests
             ReadWriteSerializeHelper.SaveToFile(templatesPath, true, templates);
             Assert.DoesNotContain("xmlns:xsi", File.ReadAllText(infoPath));
             Assert.Throws<IOException>(() => new VersionAdditionalInfo().SaveToFile(infoPath, false));
+            Assert.Throws<IOException>(() => ReadWriteSerializeHelper.SaveToFile(infoPath, false, new VersionAdditionalInfo()));
             Assert.Contains("name=\"3.1\"", File.ReadAllText(infoPath));
             Assert.All(templates.Messages, m => Assert.Contains("addin=" + m.AddinCode + "&", m.UpdateLinkFile));
 

@@ -31,7 +31,7 @@ namespace AddinExpress.AddIns.Publish
             ns.Add(string.Empty, string.Empty);
             
             var serializer = new XmlSerializer(sender.GetType());
-            using (TextWriter writer = new StreamWriter(filePath))
+            using (TextWriter writer = new StreamWriter(new FileStream(filePath, overwrite ? FileMode.Create : FileMode.CreateNew)))
             {
                 serializer.Serialize(writer, sender, ns);
             }

@@ -66,7 +66,7 @@ namespace AddinExpress.AddIns.Templates
             SystemProxy  // a.k.a. Internet Explorer settings
         }
 
-		private static string updatesUrl = "http://s3resources.ixnenex.com/abl_setups/autoupdate/excel-ultimate-suite/";
+		private static string updatesUrl = "https://s3resources.ixnenex.com/abl_setups/autoupdate/excel-ultimate-suite/";
 		private static string infoFileName = "version_info.xml";
 		private static string msiFileName = "sydatiaAddinSetup.msi";
 
