@@ -164,7 +164,7 @@ namespace olSenderTimeZone.Tests
             });
             Assert.Equal(new[] { "Ixnenex.com", "Help", "Support", "About" }, items);
             Assert.Equal(new[] { strings.ProductHelpLink, strings.ProductLogoLink }, launched.Take(2));
-            Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender's%20Time%20Zone%20version%20", launched[2]);
+            Assert.StartsWith("mailto:support@vendor.example?subject=Need%20help%20with%20Sender%27s%20Time%20Zone%20version%20", launched[2]);
             // About's Support link closes it with Ignore, and the support mail opens.
             var seen = Ui.WithDialogs(() => Field<ToolStripItem>(pane, "contextAbout").PerformClick(), f => Click(Field<Control>(f, "linkSupport")));
             Assert.StartsWith("aboutForm", seen.Single());

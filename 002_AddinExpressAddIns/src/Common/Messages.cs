@@ -157,13 +157,12 @@ namespace AddinExpress.AddIns.Common {
         }
 
         /// <summary>
-        /// The showLink argument is not forwarded, so this behaves the same as the two-argument
-        /// overload and shows no link.
+        /// Shows a link when showLink is true, otherwise the same as the two-argument overload.
         /// </summary>
         public static DialogResult ShowWarning(string text, string caption, bool showLink)
         {
             bool RememberChoice = false;
-            return ShowWarning(text, caption, MessageBoxButtons.OK, null, ref RememberChoice);
+            return show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning, null, ref RememberChoice, showLink);
         }
 
         /// <summary>
@@ -383,15 +382,14 @@ namespace AddinExpress.AddIns.Common {
         public static DialogResult ShowInformationLink(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
         {
             bool checkValue = false;
-            // The checkbox caption is empty rather than null, and closeDialogWhenClickLink is
-            // true. showLink is false, so no link is shown here even though the method name says
-            // Link.
-            return show(owner, text, caption, buttons, MessageBoxIcon.Information, string.Empty, ref checkValue, false, true);
+            // The checkbox caption is empty rather than null, so no checkbox is shown; the link is
+            // shown, and clicking it closes the dialog.
+            return show(owner, text, caption, buttons, MessageBoxIcon.Information, string.Empty, ref checkValue, true, true);
         }
 
         public static DialogResult ShowInformationLink(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, string checkCaption, ref bool checkValue)
         {
-            // Unlike the overload above, this one shows the link, and clicking it closes the
+            // Like the overload above, this one shows the link, and clicking it closes the
             // dialog.
             return show(owner, text, caption, buttons, MessageBoxIcon.Information, checkCaption, ref checkValue, true, true);
         }

@@ -137,10 +137,10 @@ namespace AddinExpress.AddIns.Common
 
             Result = String.Format(AddinExpress.AddIns.Templates.Localization.strings.SupportEmailRequestURIFormat,
                 Templates.Localization.strings.SupportMailAddress,
-                Uri.EscapeUriString(String.Format("Need help with {0} version {1}",
+                Uri.EscapeDataString(String.Format("Need help with {0} version {1}",
                                         Properties.ProductNameShort,
                                         Properties.ProductVersion + RegSuffixes[regSuffix] + Properties.ProductCollection_StateSuffixName)),
-                Uri.EscapeUriString(String.Format("Hello,\n\nPlease see my technical details below:\n{0} version {1}\n{2}{3} ({4}) {5}, {6}Locale - {7}\n{8}, User locale - {9}",
+                Uri.EscapeDataString(String.Format("Hello,\n\nPlease see my technical details below:\n{0} version {1}\n{2}{3} ({4}) {5}, {6}Locale - {7}\n{8}, User locale - {9}",
                                             Properties.ProductNameShort,
                                             Properties.ProductVersion + RegSuffixes[regSuffix] + Properties.ProductCollection_StateSuffixName,
                                             obdelixOutlookUtils.Application.ProductName,
@@ -328,6 +328,7 @@ namespace AddinExpress.AddIns.Common
 
                 if (aboutFormObject != null)
                 {
+                    aboutFormObject.Dispose();
                     aboutFormObject = null;
                 }
             }
@@ -386,8 +387,7 @@ namespace AddinExpress.AddIns.Common
                 Properties.HelpFilename, 
                 this.appObject, Properties.ProductIcon);
 
-            // The trial form is disposed after it is shown. The about form is only dereferenced,
-            // not disposed.
+            // The trial form is disposed after it is shown, as the about form is.
             AddinExpress.AddIns.Templates.trialForm trialObject = new AddinExpress.AddIns.Templates.trialForm(regsInfo);
             
             DialogResult res = trialObject.ShowDialog();

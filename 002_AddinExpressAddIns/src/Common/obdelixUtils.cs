@@ -287,6 +287,11 @@ namespace AddinExpress.AddIns.Common
                 e.Cancel = true; //We must set Cancel property to true!
                 Thread.ResetAbort(); //Prevents ThreadAbortException propagation
             }
+            finally
+            {
+                // The thread goes back to the pool: Abort must no longer reach it.
+                _workerThread = null;
+            }
         }
 
         public void Abort()

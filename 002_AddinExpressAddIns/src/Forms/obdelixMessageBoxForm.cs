@@ -412,7 +412,7 @@ namespace AddinExpress.AddIns.Forms
 					obdelixMessageBoxForm.buttonNo.DialogResult = DialogResult.No;
 					obdelixMessageBoxForm.buttonNo.Text = AddinExpress.AddIns.Templates.Localization.ui.buttonNo;
 					obdelixMessageBoxForm.buttonNo.TabIndex = 2;
-					obdelixMessageBoxForm.AcceptButton = obdelixMessageBoxForm.buttonYes;
+					obdelixMessageBoxForm.AcceptButton = defaultButton == MessageBoxDefaultButton.Button2 ? obdelixMessageBoxForm.buttonNo : obdelixMessageBoxForm.buttonYes;
 					// With no Cancel button, Esc and closing the window return No.
 					obdelixMessageBoxForm.CancelButton = obdelixMessageBoxForm.buttonNo;
 
@@ -431,7 +431,7 @@ namespace AddinExpress.AddIns.Forms
 					obdelixMessageBoxForm.buttonCancel.DialogResult = DialogResult.Cancel;
 					obdelixMessageBoxForm.buttonCancel.Text = AddinExpress.AddIns.Templates.Localization.ui.buttonCancel;
 					obdelixMessageBoxForm.buttonCancel.TabIndex = 2;
-					obdelixMessageBoxForm.AcceptButton = obdelixMessageBoxForm.buttonYes;
+					obdelixMessageBoxForm.AcceptButton = defaultButton == MessageBoxDefaultButton.Button2 ? obdelixMessageBoxForm.buttonCancel : obdelixMessageBoxForm.buttonYes;
 					obdelixMessageBoxForm.CancelButton = obdelixMessageBoxForm.buttonCancel;
 
 					obdelixMessageBoxForm.buttonYes.Location = new System.Drawing.Point(obdelixMessageBoxForm.buttonCancel.Location.X - dx - obdelixMessageBoxForm.buttonYes.Width, obdelixMessageBoxForm.buttonYes.Top);
@@ -451,14 +451,16 @@ namespace AddinExpress.AddIns.Forms
 				}
 				if (!string.IsNullOrEmpty(checkCaption))
 				{
-					// The checkbox takes the first tab stop. Focus then moves to the next control
-					// after it, which is the first button.
+					// The checkbox takes the first tab stop; the focus goes to the default button
+					// below.
 					obdelixMessageBoxForm.checkEditDontShow.TabIndex = 0;
 					obdelixMessageBoxForm.checkEditDontShow.Checked = checkValue;
 					obdelixMessageBoxForm.checkEditDontShow.Text = checkCaption;
 					obdelixMessageBoxForm.checkEditDontShow.Visible = true;
 					obdelixMessageBoxForm.SelectNextControl(obdelixMessageBoxForm.checkEditDontShow, true, true, false, true);
 				}
+				// The default button takes the focus, so Enter answers it.
+				obdelixMessageBoxForm.ActiveControl = (Control)obdelixMessageBoxForm.AcceptButton;
 				result = obdelixMessageBoxForm.ShowDialog(owner);
 				// checkValue is written back whatever button closed the dialog, including Cancel
 				// or Esc.

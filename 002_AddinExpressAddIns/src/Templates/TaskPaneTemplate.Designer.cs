@@ -188,14 +188,18 @@ public class TaskPaneTemplate : XtraUserControl
     public Color LinesColor
     {
         get => linesColor;
-        set => linesColor = value;
+        set
+        {
+            linesColor = value;
+            lineTop.LineColor = lineTop.LineColor2 = lineMiddle.LineColor = lineMiddle.LineColor2 = lineBorder.LineColor = lineBorder.LineColor2 = value;
+        }
     }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
     public bool ShowLogoSeparationLine
     {
         get => showLogoSeparationLine;
-        set => showLogoSeparationLine = value;
+        set => lineBorder.Visible = showLogoSeparationLine = value;
     }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -203,8 +207,9 @@ public class TaskPaneTemplate : XtraUserControl
     {
         set
         {
-            if (bar1 != null)
-                bar1.addinBarManager = value;
+            if (bar1 == null)
+                GetCommandBar(false);
+            bar1.addinBarManager = value;
         }
         get
         {

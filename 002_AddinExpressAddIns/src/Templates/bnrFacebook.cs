@@ -130,6 +130,7 @@ namespace AddinExpress.AddIns.Templates
                     MessageBoxForm msg = new MessageBoxForm { CaptionOk = "Join now", CaptionCancel = "Join later" };
                     // Modal; OK opens the page through the same path as a banner click.
                     result = msg.ShowDialog();
+                    msg.Dispose();
                     if (result == DialogResult.OK) {
                         OnClickBanner();
                     }
@@ -217,7 +218,8 @@ namespace AddinExpress.AddIns.Templates
         private void InitializeComponent()
         {
             this.pictureBox = new PictureBox();
-            this.toolTip1 = new ToolTip();
+            this.components = new Container();
+            this.toolTip1 = new ToolTip(this.components);
             this.SuspendLayout();
             this.pictureBox.BackgroundImageLayout = ImageLayout.Center;
             this.pictureBox.Dock = DockStyle.Fill;

@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace AddinExpress.AddIns.Common.OL
 {
     /// <summary>
-    /// Extended MAPI (mapi32.dll) declarations used by MAPIFunctions; 32-bit layouts, as
-    /// MAPIFunctions reads them.
+    /// Extended MAPI (mapi32.dll) declarations used by MAPIFunctions; SPropValue holds the fields
+    /// that 32-bit and 64-bit layouts share, and MAPIFunctions reads the rest by IntPtr.Size.
     /// </summary>
     public static class MAPI
     {
@@ -23,8 +23,8 @@ namespace AddinExpress.AddIns.Common.OL
         public const string IID_IMAPIPROP = "00020303-0000-0000-C000-000000000046";
 
         /// <summary>
-        /// A property tag and its 8-byte value: the value itself, or a pointer (low 32 bits), or a
-        /// count and a pointer (low and high 32 bits) for binary and multi-valued properties.
+        /// A property tag and the first 8 bytes of its value: the value itself, or a pointer, or the
+        /// count of a binary or multi-valued property, whose pointer follows at 8 + IntPtr.Size.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
         public struct SPropValue
@@ -68,6 +68,9 @@ namespace AddinExpress.AddIns.Common.OL
 
         [DllImport("mapi32.dll")]
         public static extern int MAPIInitialize(IntPtr lpMapiInit);
+
+        [DllImport("mapi32.dll")]
+        public static extern void MAPIUninitialize();
 
         [DllImport("mapi32.dll", CharSet = CharSet.Ansi)]
         public static extern int MAPILogonEx(uint ulUIParam, string lpszProfileName, string lpszPassword, uint flFlags, out IntPtr lppSession);

@@ -138,23 +138,23 @@ namespace AddinExpress.AddIns.Common.OL
 				{
 
 					IntPtr destination = IntPtr.Zero;
-					// Both 16-byte blocks are filled by hand: entryIds holds one property value
-					// (tag, padding, 8-byte value) and adrList holds a one-entry address list
-					// (count 1, then one entry of reserved word, property count 1 and property
-					// array pointer).
-					IntPtr entryIds = Marshal.AllocHGlobal(16);
-					IntPtr adrList = Marshal.AllocHGlobal(16);
+					// Both blocks (16 bytes in a 32-bit process, 24 in a 64-bit one) are filled by
+					// hand: entryIds holds one property value (tag, padding, value) and adrList
+					// holds a one-entry address list (count 1 padded to a pointer, then one entry
+					// of reserved word, property count 1 and property array pointer).
+					IntPtr entryIds = Marshal.AllocHGlobal(8+2*IntPtr.Size);
+					IntPtr adrList = Marshal.AllocHGlobal(8+2*IntPtr.Size);
 
 					// PR_DISPLAY_NAME_A
 					Marshal.WriteInt32(entryIds, 0x3001001E);
-					Marshal.WriteInt32(new IntPtr(entryIds.ToInt32()+4), 0x00000000);
+					Marshal.WriteInt32(new IntPtr(entryIds.ToInt64()+4), 0x00000000);
 					destination = Marshal.StringToHGlobalAnsi(exchangeAddress);
-					Marshal.WriteInt64(new IntPtr(entryIds.ToInt32()+8), (long)destination.ToInt32());
+					Marshal.WriteInt64(new IntPtr(entryIds.ToInt64()+8), destination.ToInt64());
 
 					Marshal.WriteInt32(adrList, 1);
-					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+4), 0);
-					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+8), 1);
-					Marshal.WriteInt32(new IntPtr(adrList.ToInt32()+12), entryIds.ToInt32());
+					Marshal.WriteInt32(new IntPtr(adrList.ToInt64()+IntPtr.Size), 0);
+					Marshal.WriteInt32(new IntPtr(adrList.ToInt64()+IntPtr.Size+4), 1);
+					Marshal.WriteIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8), entryIds);
 					try
 					{
 						// On success ResolveName rewrites the address entry in place, so the count
@@ -166,14 +166,14 @@ namespace AddinExpress.AddIns.Common.OL
 						{
 							MAPI.SPropValue itemInfo = new MAPI.SPropValue();
 
-							int count = Marshal.ReadInt32(new IntPtr(adrList.ToInt32()+8));
-							IntPtr val = new IntPtr(Marshal.ReadInt32(new IntPtr(adrList.ToInt32()+12)));
+							int count = Marshal.ReadInt32(new IntPtr(adrList.ToInt64()+IntPtr.Size+4));
+							IntPtr val = Marshal.ReadIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8));
 
 							for (int i=0; i<count; i++)
 							{
-								// Each property value is read as a 16-byte record, so entry i
-								// starts at 16*i from the array base.
-								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(val.ToInt32()+16*i), typeof(MAPI.SPropValue));
+								// Each property value is a record of 8+2*IntPtr.Size bytes (16 or
+								// 24), so entry i starts at i records from the array base.
+								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i), typeof(MAPI.SPropValue));
 
 								if (itemInfo.ulPropTag == MAPI.PR_ENTRYID)
 								{
@@ -181,10 +181,10 @@ namespace AddinExpress.AddIns.Common.OL
 									IntPtr ptrVal	   = IntPtr.Zero;
 									uint ObjType       = 0;
 
-									// For a binary property the 8-byte value holds the byte count
-									// in its low 32 bits and the data pointer in its high 32 bits.
+									// For a binary property the value holds the byte count in its
+									// low 32 bits and the data pointer at the next pointer boundary.
 									uint cbEntryID = (uint)(itemInfo.Value & 0xffffffff);
-									IntPtr entryID = new IntPtr((int)(itemInfo.Value >> 32));
+									IntPtr entryID = Marshal.ReadIntPtr(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i+8+IntPtr.Size));
 
 									if (iAddrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out ObjType, out ptrMailUser) == MAPI.S_OK)
 									{
@@ -196,26 +196,23 @@ namespace AddinExpress.AddIns.Common.OL
 												IntPtr p1 = IntPtr.Zero;
 												MAPI.SPropValue psv = (MAPI.SPropValue)Marshal.PtrToStructure(ptrVal, typeof(MAPI.SPropValue));
 												// For a multi-value string the low 32 bits hold the
-												// element count and the high 32 bits point to the
-												// array of string pointers.
+												// element count and the pointer to the array of
+												// string pointers sits at the next pointer boundary.
 												int cValues = (int)(psv.Value & 0xffffffff);
-												IntPtr val1 = new IntPtr((int)(psv.Value >> 32));
+												IntPtr val1 = Marshal.ReadIntPtr(new IntPtr(ptrVal.ToInt64()+8+IntPtr.Size));
 
 												for (int ii=0;ii<cValues;ii++)
 												{
-													// Each multi-value array element is a 4-byte string
-													// pointer, so element ii sits at offset 4*ii; this
-													// and the other ToInt32 pointer casts assume a
-													// 32-bit process.
-													p1 = new IntPtr(Marshal.ReadInt32(new IntPtr(val1.ToInt32()+4*ii)));
-													ret = Marshal.PtrToStringAnsi(p1);
+													// Each multi-value array element is a string pointer,
+													// so element ii sits at offset IntPtr.Size*ii.
+													p1 = Marshal.ReadIntPtr(new IntPtr(val1.ToInt64()+IntPtr.Size*ii));
+													string proxy = Marshal.PtrToStringAnsi(p1);
 													// Only an entry starting with "SMTP:" ends the loop,
 													// and the five-character prefix is cut off. If no
-													// entry matches, ret keeps the last string read, not
-													// an empty one.
-													if (ret.IndexOf("SMTP:") == 0)
+													// entry matches, ret stays empty.
+													if (proxy.IndexOf("SMTP:") == 0)
 													{
-														ret = ret.Substring(5,ret.Length-5);
+														ret = proxy.Substring(5,proxy.Length-5);
 														break;
 													}
 												}
@@ -235,6 +232,8 @@ namespace AddinExpress.AddIns.Common.OL
 									}
 								}
 							}
+							// ResolveName put its own property array in the entry; it is freed here.
+							MAPI.MAPIFreeBuffer(val);
 						}
 					}
 					finally
@@ -249,8 +248,9 @@ namespace AddinExpress.AddIns.Common.OL
 				finally
 				{
 					// The address book is released here, so each call to this method opens a fresh
-					// MAPI session and address book.
+					// MAPI session and address book, and MAPI is uninitialized as GetAddrBook asks.
 					Marshal.ReleaseComObject(iAddrBook);
+					MAPI.MAPIUninitialize();
 				}
 			}
 			return ret;
@@ -293,7 +293,7 @@ namespace AddinExpress.AddIns.Common.OL
 												// ptrAdrBook is released in the finally block even
 												// on return, so the returned wrapper keeps its own
 												// reference. The caller must release it with
-												// ReleaseComObject.
+												// ReleaseComObject, then call MAPIUninitialize.
 												return tmp1 as MAPI.IAddrBook;
 											}
 										}
@@ -322,6 +322,7 @@ namespace AddinExpress.AddIns.Common.OL
 				// null instead.
 				throw new ApplicationException("MAPI can not be initialized.");
 			}
+			MAPI.MAPIUninitialize();
 			return null;
 		}
 
@@ -336,10 +337,11 @@ namespace AddinExpress.AddIns.Common.OL
 			IntPtr ptrProp = IntPtr.Zero;
 			IntPtr ptrMAPIObject = IntPtr.Zero;
 			IntPtr ptrMessage = IntPtr.Zero;
+			bool bInitialized = false;
 			
 			try 
 			{
-				MAPI.MAPIInitialize(IntPtr.Zero);
+				bInitialized = MAPI.MAPIInitialize(IntPtr.Zero) == MAPI.S_OK;
 			
 				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
 			
@@ -386,6 +388,10 @@ namespace AddinExpress.AddIns.Common.OL
 				{
 					Marshal.Release(ptrMAPIObject);
 				}
+				if (bInitialized)
+				{
+					MAPI.MAPIUninitialize();
+				}
 			}
 			return sValue;
 		}
@@ -400,10 +406,11 @@ namespace AddinExpress.AddIns.Common.OL
 			IntPtr ptrProp = IntPtr.Zero;
 			IntPtr ptrMAPIObject = IntPtr.Zero;
 			IntPtr ptrMessage = IntPtr.Zero;
+			bool bInitialized = false;
 			
 			try 
 			{
-				MAPI.MAPIInitialize(IntPtr.Zero);
+				bInitialized = MAPI.MAPIInitialize(IntPtr.Zero) == MAPI.S_OK;
 			
 				ptrMAPIObject = Marshal.GetIUnknownForObject(oMAPIObject);
 			
@@ -454,6 +461,10 @@ namespace AddinExpress.AddIns.Common.OL
 				if (ptrMAPIObject != IntPtr.Zero)
 				{
 					Marshal.Release(ptrMAPIObject);
+				}
+				if (bInitialized)
+				{
+					MAPI.MAPIUninitialize();
 				}
 			}
 			return bValue;

@@ -73,7 +73,7 @@ namespace AddinExpress.AddIns.Common.OL
 			new HostServicePack(OutlookVersion.OUTLOOK_2010,  0,  ""),
 			new HostServicePack(OutlookVersion.OUTLOOK_2010,  6024,  "SP1"),
 			new HostServicePack(OutlookVersion.OUTLOOK_2010,  7015,  "SP2"),
-			new HostServicePack(OutlookVersion.OUTLOOK_2010,  0,  "")
+			new HostServicePack(OutlookVersion.OUTLOOK_2013,  0,  "")
 		};
         private static obdelixOutlookUtils _Application;
         /// <summary>
@@ -111,8 +111,8 @@ namespace AddinExpress.AddIns.Common.OL
             // 32-bit.
             if (_appVersion >= OutlookVersion.OUTLOOK_2010)
             {
-				// The key path uses the full Version string, not just the major number.
-				RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format(@"Software\Microsoft\Office\{0}\Outlook", this.Version), false);
+				// The key path uses the major number as "major.0", e.g. Office\14.0\Outlook.
+				RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format(@"Software\Microsoft\Office\{0}.0\Outlook", Str), false);
 				string registryValue = string.Empty;
 				if (key != null)
 				{

@@ -105,6 +105,7 @@ namespace AddinExpress.AddIns.Common.OL
                     var skinTextBorder = skin[CommonSkins.SkinTextBorder];
                     var borderColor = skinTextBorder.Border.All;
                     c = new LabelControl();
+                    c.Name = "NavigationPanelTopLine";
                     c.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                     c.AutoSizeMode = LabelAutoSizeMode.None;
                     c.BackColor = borderColor;
@@ -259,6 +260,7 @@ namespace AddinExpress.AddIns.Common.OL
                     var skinTextBorder = skin[CommonSkins.SkinTextBorder];
                     var borderColor = skinTextBorder.Border.All;
                     c = new LabelControl();
+                    c.Name = "NavigationPanelTopLine";
                     c.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                     c.AutoSizeMode = LabelAutoSizeMode.None;
                     c.BackColor = borderColor;

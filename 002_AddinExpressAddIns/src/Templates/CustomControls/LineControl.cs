@@ -50,7 +50,7 @@ namespace AddinExpress.AddIns.Templates.CustomControls {
             Pen pen = null;
             Brush brush=null;
             if (LineColor2!=Color.Empty) {
-                brush = new LinearGradientBrush(new Point(0,0), new Point(this.Width,0), LineColor, LineColor2);
+                brush = new LinearGradientBrush(new Point(0,0), this.Width>this.Height ? new Point(this.Width,0) : new Point(0,this.Height), LineColor, LineColor2);
                 // The line runs along x or y = 0, so only about one pixel of the 2-pixel pen falls
                 // inside the control.
                 pen = new Pen(brush, 2);
