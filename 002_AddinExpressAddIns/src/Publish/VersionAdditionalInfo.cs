@@ -280,7 +280,7 @@ namespace AddinExpress.AddIns.Publish{
             public void CreateDefault(string version, string zipName)
             {
                 UserMessage = string.Format("Ultimate Suite {0} is now available.", version);
-                UpdateLinkPage = String.Format("https://www.vendor.example/downloads/excel-collection.php?r1=download-update&amp;r2=xl-suite&amp;r3=check-update");
+                UpdateLinkPage = String.Format("https://www.vendor.example/downloads/excel-collection.php?r1=download-update&r2=xl-suite&r3=check-update");
                 UpdateLinkFile = String.Format("https://www.vendor.example/downloads/{0}", Path.GetFileName(zipName));
                 UpdateWhenOkClicked = false;
                 UseLinkPageAsDefault = true;
