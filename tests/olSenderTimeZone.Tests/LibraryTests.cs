@@ -101,6 +101,7 @@ namespace olSenderTimeZone.Tests
 
                 UpdateInfo info;
                 Assert.True(Check(site, out info));
+                Assert.True(info.UseLinkPageAsDefault); // "Read more" opens the page, not the setup
                 var hints = new List<string>();
                 Ui.Do(() =>
                 {
@@ -205,6 +206,7 @@ namespace olSenderTimeZone.Tests
             var version = Assert.Single(back.Product.Versions);
             Assert.Equal(new[] { "3.1", "http://127.0.0.1/", "Sender's Time Zone 3.1 is now available.", "ol-sender-timezone", "1033" },
                 new[] { version.Name, version.InstallationUrl, version.Message.UserMessage, version.Message.AddinCode, back.Product.Language });
+            Assert.Null(version.LoaderFileName); // the template's placeholder is no loader name
             Assert.Same(back.Product, version.Parent);
             Assert.Same(version, version.Message.ParentVersion);
 

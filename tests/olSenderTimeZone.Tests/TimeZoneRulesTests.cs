@@ -109,14 +109,14 @@ namespace olSenderTimeZone.Tests
             Func<string> stored = () => { AddinSettingsNew.CustomTimeZones = null; return string.Join(";", AddinSettingsNew.CustomTimeZones.Select(c => c.Email + "=" + c.TimeZoneID)); };
             string before = stored();
             AddinSettingsNew.AddCustomTimeZone(tokyo, "a@rules.example");
-            AddinSettingsNew.AddCustomTimeZone(berlin, "b@rules.example");
+            AddinSettingsNew.AddCustomTimeZone(berlin, "news=b@rules.example");
             AddinSettingsNew.AddCustomTimeZone(berlin, "a@rules.example");
-            Assert.EndsWith("b@rules.example=europe-berlin;a@rules.example=europe-berlin", stored());
+            Assert.EndsWith("news=b@rules.example=europe-berlin;a@rules.example=europe-berlin", stored());
             Assert.Equal("europe-berlin", Utils.GetCustomTimeZoneFor("a@rules.example").ID);
             AddinSettingsNew.RemoveCustomTimeZone("a@rules.example");
-            Assert.EndsWith("b@rules.example=europe-berlin", stored());
+            Assert.EndsWith("news=b@rules.example=europe-berlin", stored());
             Assert.Null(Utils.GetCustomTimeZoneFor("a@rules.example"));
-            AddinSettingsNew.RemoveCustomTimeZone("b@rules.example");
+            AddinSettingsNew.RemoveCustomTimeZone("news=b@rules.example");
             Assert.Equal(before, stored());
         }
     }

@@ -232,9 +232,8 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         // save to registry
         if (CustomTimeZones == null || CustomTimeZones.Count == 0)
         {
-          // An empty list is stored as an empty string array, so that restore does not take the
-          // old file again.
-          setRegistryValue("CustomTimeZones", new string[0]);
+          // An empty list is stored as an empty string rather than a string array.
+          setRegistryValue("CustomTimeZones", String.Empty);
         }
         else
         {
@@ -261,9 +260,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         // it is not reloaded on the next read.
         customTimeZones = new List<CustomTimeZone>();
         object o = getRegistryValue("CustomTimeZones", null);
-        // With no string array in the registry, fall back to the old XML file and copy its entries
-        // into the registry.
-        if (o == null || !(o is string[]))
+        // With no value in the registry, fall back to the old XML file and copy its entries into
+        // the registry. Any stored value, the empty string of an empty list too, means that was done.
+        if (o == null)
         {
           // try to read old file version
           if (Directory.Exists(Path.GetDirectoryName(settingsFullFileName)))
@@ -303,14 +302,15 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             }
           }
         }
-        else
+        else if (o is string[])
         {
           foreach (string item in (string[])o)
           {
-            string[] timeZoneArray = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-            if (timeZoneArray.Length == 2)
+            // The zone ID follows the last "=", as an address may hold one too.
+            int separator = item.LastIndexOf('=');
+            if (separator > 0 && separator < item.Length - 1)
             {
-              customTimeZones.Add(new CustomTimeZone(timeZoneArray[0], timeZoneArray[1]));
+              customTimeZones.Add(new CustomTimeZone(item.Substring(0, separator), item.Substring(separator + 1)));
             }
           }
         }

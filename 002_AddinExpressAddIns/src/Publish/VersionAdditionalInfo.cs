@@ -314,8 +314,9 @@ namespace AddinExpress.AddIns.Publish{
                 UpdateLinkFile = ParamsCount(template.UpdateLinkFile) == 1
                                      ? string.Format(template.UpdateLinkFile, Path.GetFileName(zipName))
                                      : template.UpdateLinkFile;
-                // An empty template loader name keeps the version's own LoaderFileName.
-                if (template.LoaderFileName.Length > 0)
+                // An empty template loader name, or its unfilled placeholder, keeps the version's own
+                // LoaderFileName.
+                if (template.LoaderFileName.Length > 0 && template.LoaderFileName != "[LoaderFileName]")
                 {
                     ParentVersion.LoaderFileName = template.LoaderFileName;
                 }

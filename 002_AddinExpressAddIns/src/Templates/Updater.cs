@@ -52,6 +52,7 @@ namespace AddinExpress.AddIns.Templates
             UpdateLinkPage = updateLinkPage;
             UpdateLinkFile = updateLinkFile;
             UpdateWhenOkClicked = updateWhenOkClicked;
+            UseLinkPageAsDefault = true;
         }
     }
 

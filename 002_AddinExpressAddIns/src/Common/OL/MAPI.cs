@@ -61,7 +61,16 @@ namespace AddinExpress.AddIns.Common.OL
         }
 
         [DllImport("mapi32.dll", EntryPoint = "HrGetOneProp@12")]
-        public static extern int HrGetOneProp(IntPtr pmp, uint ulPropTag, out IntPtr ppprop);
+        private static extern int HrGetOneProp32(IntPtr pmp, uint ulPropTag, out IntPtr ppprop);
+
+        // A 64-bit mapi32.dll exports the name without the 32-bit "@12" decoration.
+        [DllImport("mapi32.dll", EntryPoint = "HrGetOneProp")]
+        private static extern int HrGetOneProp64(IntPtr pmp, uint ulPropTag, out IntPtr ppprop);
+
+        public static int HrGetOneProp(IntPtr pmp, uint ulPropTag, out IntPtr ppprop)
+        {
+            return IntPtr.Size == 8 ? HrGetOneProp64(pmp, ulPropTag, out ppprop) : HrGetOneProp32(pmp, ulPropTag, out ppprop);
+        }
 
         [DllImport("mapi32.dll")]
         public static extern int MAPIFreeBuffer(IntPtr lpBuffer);
