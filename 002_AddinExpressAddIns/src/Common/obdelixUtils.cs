@@ -297,10 +297,11 @@ namespace AddinExpress.AddIns.Common
         public void Abort()
         {
             // Does nothing before DoWork has started; clearing the field makes a second call a
-            // no-op.
-            if (_workerThread != null)
+            // no-op. The field is read once, as the worker clears it when the work ends.
+            Thread workerThread = _workerThread;
+            if (workerThread != null)
             {
-                _workerThread.Abort();
+                workerThread.Abort();
                 _workerThread = null;
             }
         }
