@@ -59,7 +59,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J9_CustomizeDialogPinsZoneAndSentViewWithLiveClock()
+        public void CustomizeDialogPinsZoneAndSentViewWithLiveClock()
         {
             Host host = Licensed("Meeting in Berlin");
             fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
@@ -110,7 +110,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J10_SettingsDialogSavesSentViewThatThePaneShows()
+        public void SettingsDialogSavesSentViewThatThePaneShows()
         {
             Host host = Licensed("Shipping schedule");
             fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
@@ -146,7 +146,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J11_PaneMenuOpensHelpHomeSupportAboutAndActivateShowsTrialDays()
+        public void PaneMenuOpensHelpHomeSupportAboutAndActivateShowsTrialDays()
         {
             Host host = Licensed("Meeting in Berlin");
             fTimeZoneInfo pane = Ui.Get(() => Pane(host.ExplorerWindow.PaneRegion));
@@ -191,7 +191,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J12_TrialAndAboutDialogsShowLicenceStateRefuseKeysAndOpenPages()
+        public void TrialAndAboutDialogsShowLicenceStateRefuseKeysAndOpenPages()
         {
             Host host = TestHost.Start();
             var launched = Launched();
@@ -224,7 +224,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J15_OldSettingsFileIsMigratedIntoTheRegistryOnFirstRead()
+        public void OldSettingsFileIsMigratedIntoTheRegistryOnFirstRead()
         {
             TestEnv.Init();
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Sender's Time Zone for Microsoft Outlook", "custom-time-zones.xml");

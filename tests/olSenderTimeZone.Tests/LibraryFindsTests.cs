@@ -27,7 +27,7 @@ namespace olSenderTimeZone.Tests
         [Theory]
         [InlineData("14.0.0.6024", "SP1")]
         [InlineData("14.0.0.7015", "SP2")]
-        public void L6_Outlook2010ServicePackAndBitnessFromTheVersionKey(string version, string servicePack)
+        public void Outlook2010ServicePackAndBitnessFromTheVersionKey(string version, string servicePack)
         {
             const string key = @"Software\Microsoft\Office\14.0\Outlook";
             var app = (OutlookApplication)Activator.CreateInstance(typeof(OutlookApplication), Any, null, new object[] { null, "14.0", 1033 }, null);
@@ -46,7 +46,7 @@ namespace olSenderTimeZone.Tests
         [InlineData(MessageBoxButtons.YesNo, DialogResult.No)]
         [InlineData(MessageBoxButtons.OKCancel, DialogResult.Cancel)]
         [InlineData(MessageBoxButtons.YesNoCancel, DialogResult.No)]
-        public void J17_EnterAnswersTheSecondButtonWhenItIsTheDefault(MessageBoxButtons buttons, DialogResult expected)
+        public void EnterAnswersTheSecondButtonWhenItIsTheDefault(MessageBoxButtons buttons, DialogResult expected)
         {
             bool check = false;
             DialogResult entered = DialogResult.None;
@@ -59,7 +59,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L3_VerticalLineShowsItsGradientAndBarManagerSetEarlyIsKept()
+        public void VerticalLineShowsItsGradientAndBarManagerSetEarlyIsKept()
         {
             Ui.Do(() =>
             {
@@ -86,7 +86,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L5_DefaultSkinImagesUseTheDefaultNames()
+        public void DefaultSkinImagesUseTheDefaultNames()
         {
             FieldInfo field = typeof(global::AddIns.Templates.Properties.Resources).GetField("resourceMan", Any);
             object saved = field.GetValue(null);
@@ -105,7 +105,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L6_AbortAfterTheWorkIsDoneLeavesTheThreadAlone()
+        public void AbortAfterTheWorkIsDoneLeavesTheThreadAlone()
         {
             var worker = new Worker();
             bool survived = false;

@@ -87,7 +87,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L1_StartupCheckAsksThenUpdateDownloadsTheSetupWithProgressWindow()
+        public void StartupCheckAsksThenUpdateDownloadsTheSetupWithProgressWindow()
         {
             using (var site = new Site())
             {
@@ -124,7 +124,7 @@ namespace olSenderTimeZone.Tests
         [Theory]
         [InlineData(null, "http://127.0.0.1:1/Files/setup.exe")] // no loader name in the additional info
         [InlineData("Loader.exe", "http://127.0.0.1:1/Files/Loader.exe")]
-        public void L1_UpdateStartLaunchesTheLoaderAtTheSetupsAddress(string loader, string launched)
+        public void UpdateStartLaunchesTheLoaderAtTheSetupsAddress(string loader, string launched)
         {
             var net = new Net { Url = "http://127.0.0.1:1/Files/" };
             Updater.ObdelixUpdateStart(net, new UpdateInfo { LoaderFileName = loader });
@@ -138,7 +138,7 @@ namespace olSenderTimeZone.Tests
         [InlineData("1.0.0.1", true)]
         [InlineData("2.0", true)]
         [InlineData(null, false)] // no version_info.xml on the site
-        public void L1_LastVersionInTheInfoFileIsComparedWithTheCallersVersion(string version, bool newer)
+        public void LastVersionInTheInfoFileIsComparedWithTheCallersVersion(string version, bool newer)
         {
             using (var site = new Site())
             {
@@ -156,7 +156,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L1_AdditionalInfoReplacesTheMessageOfTheSameVersionOnly()
+        public void AdditionalInfoReplacesTheMessageOfTheSameVersionOnly()
         {
             using (var site = new Site())
             {
@@ -186,7 +186,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L2_PublishFilesRoundTripAndCallbacksRelinkNestedItems()
+        public void PublishFilesRoundTripAndCallbacksRelinkNestedItems()
         {
             var templates = new Templates();
             templates.FillTemplates();
@@ -226,7 +226,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void L4_BannerCountsStartsAndAsksOnlyOnTheTenth()
+        public void BannerCountsStartsAndAsksOnlyOnTheTenth()
         {
             var dialogs = Ui.WithDialogs(() =>
             {
@@ -256,7 +256,7 @@ namespace olSenderTimeZone.Tests
         [InlineData(120f, "Blue_120", 25)]
         [InlineData(168f, "Blue_144", 35)]
         [InlineData(192f, "Blue_192", 40)]
-        public void L5_DpiTiersPickSkinAndScale(float dpi, string skin, int size)
+        public void DpiTiersPickSkinAndScale(float dpi, string skin, int size)
         {
             FieldInfo field = typeof(DPIUtils).GetField("dpi", BindingFlags.NonPublic | BindingFlags.Static);
             object saved = field.GetValue(null);

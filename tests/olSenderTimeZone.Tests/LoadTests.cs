@@ -9,7 +9,7 @@ namespace olSenderTimeZone.Tests
     public class LoadTests
     {
         [Fact]
-        public void J1_AddinLoadsBuildsRibbonAndAppliesPaneToActiveExplorer()
+        public void AddinLoadsBuildsRibbonAndAppliesPaneToActiveExplorer()
         {
             var host = TestHost.Start();
             Ui.Do(() =>

@@ -61,7 +61,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J5_SelectedReceivedMailShowsSenderTimeAheadAndSentTime_RefreshedByTimer()
+        public void SelectedReceivedMailShowsSenderTimeAheadAndSentTime_RefreshedByTimer()
         {
             Host host = StartWithPane();
             int errors = PaneErrors().Length;
@@ -85,7 +85,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J5_OutboxOwnSentItemAndEmptySelectionClearThePane_MailWithoutDateOffersAZone()
+        public void OutboxOwnSentItemAndEmptySelectionClearThePane_MailWithoutDateOffersAZone()
         {
             Host host = StartWithPane();
             Ui.Do(() =>
@@ -109,7 +109,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J6_InspectorShowsOpenedMail_AndAReplyBeingWrittenShowsTheOriginalSender()
+        public void InspectorShowsOpenedMail_AndAReplyBeingWrittenShowsTheOriginalSender()
         {
             Host host = StartWithPane();
             Ui.Do(() =>
@@ -135,7 +135,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J7_ReplyAllLinksTheOriginal_SendStripsIt_InlineResponseFillsThenRestoresThePane()
+        public void ReplyAllLinksTheOriginal_SendStripsIt_InlineResponseFillsThenRestoresThePane()
         {
             Host host = StartWithPane();
             Ui.Do(() =>
@@ -173,7 +173,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J8_ZonePinnedFromThePopupIsStoredAndShownInExplorerPanes_FirstEntryRemovesIt()
+        public void ZonePinnedFromThePopupIsStoredAndShownInExplorerPanes_FirstEntryRemovesIt()
         {
             Host host = StartWithPane();
             Ui.Do(() =>
@@ -198,7 +198,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J9_ClickOnThePaneTextOpensTheCustomizeDialog()
+        public void ClickOnThePaneTextOpensTheCustomizeDialog()
         {
             Host host = StartWithPane();
             Ui.Do(() => host.Select(host.Item("Quarterly figures")));
@@ -208,7 +208,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J13_ColourSchemeChangeRecoloursEveryPane()
+        public void ColourSchemeChangeRecoloursEveryPane()
         {
             Host host = StartWithPane();
             Ui.Do(() =>

@@ -28,7 +28,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J2_RibbonToggleOnExplorerAndOnOpenReadAndComposeWindows()
+        public void RibbonToggleOnExplorerAndOnOpenReadAndComposeWindows()
         {
             var host = TestHost.Start();
             Ui.Do(() =>
@@ -49,7 +49,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J3_ClassicToolsMenuAndToolbarButtonEndInOneState()
+        public void ClassicToolsMenuAndToolbarButtonEndInOneState()
         {
             var host = TestHost.Start("12.0");
             ToolStripMenuItem menuItem = null;
@@ -77,7 +77,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J4_ToggleRefusedShowsTrialAndForcesBothTogglesOff()
+        public void ToggleRefusedShowsTrialAndForcesBothTogglesOff()
         {
             var host = TestHost.Start();
             InspectorWindow read = null;
@@ -94,7 +94,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J4_ToggleLicensedShowsOrHidesEveryPaneAndHighlightsTheActiveOneAtMostFiveTimes()
+        public void ToggleLicensedShowsOrHidesEveryPaneAndHighlightsTheActiveOneAtMostFiveTimes()
         {
             var host = TestHost.Start();
             Ui.Do(() =>
@@ -117,7 +117,7 @@ namespace olSenderTimeZone.Tests
         }
 
         [Fact]
-        public void J14_J17_UnknownOutlookVersionWarnsAtStartAndPaneSaysNotSupported()
+        public void UnknownOutlookVersionWarnsAtStartAndPaneSaysNotSupported()
         {
             // The warning comes during start-up: its closer starts before the host.
             var dialogs = new List<string>();
@@ -139,7 +139,7 @@ namespace olSenderTimeZone.Tests
         [Theory]
         [InlineData("16.0")]
         [InlineData("12.0")]
-        public void J16_QuitReleasesEventsAndClosesTheLog(string version)
+        public void QuitReleasesEventsAndClosesTheLog(string version)
         {
             var host = TestHost.Start(version);
             Ui.Do(() =>
