@@ -19,7 +19,7 @@ using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
 namespace olSenderTimeZone.Tests
 {
-    // J9 customize dialog, J10 settings dialog, J11 pane menu, J12 trial and about dialogs, J15 old settings file.
+    // The customize dialog, the settings dialog, the pane menu, the trial and about dialogs, the old settings file.
     public class DialogTests
     {
         const string Anna = "anna.schmidt@example.de";

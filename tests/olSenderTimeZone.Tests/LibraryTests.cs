@@ -18,7 +18,7 @@ using Message = AddinExpress.AddIns.Publish.Message;
 
 namespace olSenderTimeZone.Tests
 {
-    // The shared library's parts that the add-in never calls (L1..L5), used as a calling add-in would.
+    // The shared library's parts that the add-in never calls (update check, publish files, banner, DPI tiers), used as a calling add-in would.
     public class LibraryTests
     {
         public LibraryTests() { TestEnv.Init(); }

@@ -15,7 +15,7 @@ using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
 namespace olSenderTimeZone.Tests
 {
-    // The pane (fTimeZoneInfo) in the explorer and inspector windows: J5, J6, J7, J8, J13.
+    // The pane (fTimeZoneInfo) in the explorer and inspector windows: selected and opened mail, replies, pinned zones, colour scheme.
     public class PaneTests
     {
         // Starts the host and leaves what the licensed path would: pane setting on, information shown.

@@ -9,7 +9,7 @@ using ui = AddinExpress.AddIns.olSenderTimeZone.Localization.ui;
 
 namespace olSenderTimeZone.Tests
 {
-    // The rules the jobs rest on: header Date: offsets, registry TZI zones and their daylight saving, custom zones.
+    // The rules the pane rests on: header Date: offsets, registry TZI zones and their daylight saving, custom zones.
     public class TimeZoneRulesTests
     {
         static Mail NewMail(string headers, DateTime sentOn)
