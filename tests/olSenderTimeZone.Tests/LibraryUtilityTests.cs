@@ -18,11 +18,11 @@ using Xunit;
 namespace olSenderTimeZone.Tests
 {
     // The shared library's Outlook utilities, message box, template controls and worker, on plain input.
-    public class LibraryFindsTests
+    public class LibraryUtilityTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
-        public LibraryFindsTests() { TestEnv.Init(); }
+        public LibraryUtilityTests() { TestEnv.Init(); }
 
         [Theory]
         [InlineData("14.0.0.6024", "SP1")]
