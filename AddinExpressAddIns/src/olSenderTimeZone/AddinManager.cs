@@ -99,11 +99,11 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             // The reply item is linked to its original's entry ID, which the selection and
             // inline-response handlers later read to decide whether a sent item still has a sender
             // to show.
-            Utils.SetReplyedEntryID(e.ItemEntryID, (object)e.Response);
+            Utils.SetReplyedEntryID(e.ItemEntryID, e.Response);
         }
 
         private void events_ProcessReply(object sender, obdelixItemActionEventArgs e) {
-            Utils.SetReplyedEntryID(e.ItemEntryID, (object)e.Response);
+            Utils.SetReplyedEntryID(e.ItemEntryID, e.Response);
         }
 
         private void events_ExplorerSelectionChange(object sender, obdelixExplorerSelectionChangeEventArgs e) {
@@ -513,7 +513,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                         // If the inspector's form is missing or hidden it is looked up once more;
                         // a null result ends the method without action.
                         if(form == null || !form.Visible)
-                            form = olForm.GetForm(inspector) as OBDELIXOlForm;
+                            form = olForm.GetForm(inspector);
                     }
                 } else {
                     explorer = olApp.ActiveExplorer();
