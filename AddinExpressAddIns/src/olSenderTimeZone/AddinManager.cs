@@ -84,7 +84,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             Utils.DeleteUserPropertyFromItem(e.Item, "ParentMessageEntryID");
         }
         private void events_Quit(object sender, EventArgs e) {
-            if(module.HostMajorVersion >= 14) {
+            if(module.HostMajorVersion >= (int)OutlookVersion.OUTLOOK_2010) {
                 // On Outlook 2010 and later, when the add-in shuts down dependently, Quit is the
                 // last notice the add-in gets, so the shutdown and finalize handlers are run from
                 // here.

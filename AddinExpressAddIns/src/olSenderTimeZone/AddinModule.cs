@@ -204,7 +204,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
     {
       // Older Outlook gets the classic main menu and the explorer toolbar button. On later
       // versions the menu is kept out of the ribbon, so only the ribbon tab shows.
-      if (this.HostMajorVersion < 14) // below Outlook 2010
+      if (this.HostMajorVersion < (int)AddinExpress.AddIns.Common.OL.OutlookVersion.OUTLOOK_2010) // below Outlook 2010
       {
         createExplorerMainMenu();
         createExplorerCommandBar();
