@@ -561,14 +561,14 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             Logger.AddMessage("AddinManager.showOrHideForms");
             Inspector activeInspector = null;
             Explorer activeExplorer = null;
-            IntPtr activeWindowManager = IntPtr.Zero;
+            IntPtr activeWindowHandle = IntPtr.Zero;
             try {
                 activeInspector = olApp.ActiveInspector();
                 if(activeInspector != null)
-                    activeWindowManager = module.GetOutlookWindowHandle(activeInspector);
+                    activeWindowHandle = module.GetOutlookWindowHandle(activeInspector);
                 else {
                     activeExplorer = olApp.ActiveExplorer();
-                    activeWindowManager = module.GetOutlookWindowHandle(activeExplorer);
+                    activeWindowHandle = module.GetOutlookWindowHandle(activeExplorer);
                 }
                 for(int i = 0; i < olForm.FormInstanceCount; i++) {
                     fTimeZoneInfo form = olForm.FormInstances(i) as fTimeZoneInfo;
@@ -585,13 +585,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                             try {
                                 bool showHighlight = false;
                                 if(form.ExplorerObj != null) {
-                                    showHighlight = instance.module.GetOutlookWindowHandle(form.ExplorerObj) == activeWindowManager;
+                                    showHighlight = instance.module.GetOutlookWindowHandle(form.ExplorerObj) == activeWindowHandle;
                                     selection = (form.ExplorerObj as Explorer).Selection;
                                     if(selection != null && selection.Count > 0)
                                         selectedItem = selection[1];
                                     updateForm(form.ExplorerObj, selectedItem, false);
                                 } else if(form.InspectorObj != null) {
-                                    showHighlight = instance.module.GetOutlookWindowHandle(form.InspectorObj) == activeWindowManager;
+                                    showHighlight = instance.module.GetOutlookWindowHandle(form.InspectorObj) == activeWindowHandle;
                                     selectedItem = (form.InspectorObj as Inspector).CurrentItem;
                                     updateForm(form.InspectorObj, selectedItem, false);
                                 }
@@ -642,7 +642,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
 
 
-        void f() {
+        void sendInitFormsAfterDelay() {
             Thread.Sleep(500);
             Module.SendMessage(MSG_INIT_FORMS);
         }
