@@ -59,16 +59,16 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         string SettingsDir = string.Empty;
         #region Translation logic
         #region Translation data
-        string lblDigitalCard; // "Sender's Time Zone for Microsoft Outlook"
+        string productFolderName; // "Sender's Time Zone for Microsoft Outlook"
         string lblSettingsFile; // "custom-time-zones.xml"
         #endregion
-        lblDigitalCard = "Sender's Time Zone for Microsoft Outlook";
+        productFolderName = "Sender's Time Zone for Microsoft Outlook";
         lblSettingsFile = "custom-time-zones.xml";
         #endregion
         // Old file location is <Documents>\Sender's Time Zone for Microsoft
         // Outlook\custom-time-zones.xml. The folder name is fixed text, unlike the localized
         // registry key name.
-        SettingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), lblDigitalCard);
+        SettingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), productFolderName);
         return Path.Combine(SettingsDir, lblSettingsFile); 
       }
     }
@@ -81,16 +81,16 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
       {
         #region Translation logic
         #region Translation data
-        string lblDigitalCard; // "Sender's Time Zone for Microsoft Outlook"
+        string productKeyName; // "Sender's Time Zone for Microsoft Outlook"
         #endregion
 
-        lblDigitalCard = olSenderTimeZone.Localization.strings.ProductProtKey;
+        productKeyName = olSenderTimeZone.Localization.strings.ProductProtKey;
         #endregion
 
         // The key is created on the first write.
-        key = Registry.CurrentUser.OpenSubKey("Software\\" + lblDigitalCard, true);
+        key = Registry.CurrentUser.OpenSubKey("Software\\" + productKeyName, true);
         if (key == null)
-          key = Registry.CurrentUser.CreateSubKey("Software\\" + lblDigitalCard);
+          key = Registry.CurrentUser.CreateSubKey("Software\\" + productKeyName);
         // Only int, string and string[] are written; any other type leaves the stored value
         // unchanged.
         if (val is int)
@@ -113,12 +113,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
       {
         #region Translation logic
         #region Translation data
-        string lblDigitalCard; // "Sender's Time Zone for Microsoft Outlook"
+        string productKeyName; // "Sender's Time Zone for Microsoft Outlook"
         #endregion
 
-        lblDigitalCard = olSenderTimeZone.Localization.strings.ProductProtKey;
+        productKeyName = olSenderTimeZone.Localization.strings.ProductProtKey;
         #endregion
-        key = Registry.CurrentUser.OpenSubKey("Software\\" + lblDigitalCard, true);
+        key = Registry.CurrentUser.OpenSubKey("Software\\" + productKeyName, true);
         if (key == null)
           return defaultVal;
         Object result = key.GetValue(keyName, defaultVal);
@@ -259,10 +259,10 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         // The list is reset before loading. Any failure below leaves it empty rather than null, so
         // it is not reloaded on the next read.
         customTimeZones = new List<CustomTimeZone>();
-        object o = getRegistryValue("CustomTimeZones", null);
+        object storedValue = getRegistryValue("CustomTimeZones", null);
         // With no value in the registry, fall back to the old XML file and copy its entries into
         // the registry. Any stored value, the empty string of an empty list too, means that was done.
-        if (o == null)
+        if (storedValue == null)
         {
           // try to read old file version
           if (Directory.Exists(Path.GetDirectoryName(settingsFullFileName)))
@@ -302,9 +302,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             }
           }
         }
-        else if (o is string[])
+        else if (storedValue is string[])
         {
-          foreach (string item in (string[])o)
+          foreach (string item in (string[])storedValue)
           {
             // The zone ID follows the last "=", as an address may hold one too.
             int separator = item.LastIndexOf('=');
