@@ -84,7 +84,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             Utils.DeleteUserPropertyFromItem(e.Item, "ParentMessageEntryID");
         }
         private void events_Quit(object sender, EventArgs e) {
-            if(module.HostMajorVersion >= 14) {
+            if(module.HostMajorVersion >= (int)OutlookVersion.OUTLOOK_2010) {
                 // On Outlook 2010 and later, when the add-in shuts down dependently, Quit is the
                 // last notice the add-in gets, so the shutdown and finalize handlers are run from
                 // here.
@@ -99,11 +99,11 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             // The reply item is linked to its original's entry ID, which the selection and
             // inline-response handlers later read to decide whether a sent item still has a sender
             // to show.
-            Utils.SetReplyedEntryID(e.ItemEntryID, (object)e.Response);
+            Utils.SetReplyedEntryID(e.ItemEntryID, e.Response);
         }
 
         private void events_ProcessReply(object sender, obdelixItemActionEventArgs e) {
-            Utils.SetReplyedEntryID(e.ItemEntryID, (object)e.Response);
+            Utils.SetReplyedEntryID(e.ItemEntryID, e.Response);
         }
 
         private void events_ExplorerSelectionChange(object sender, obdelixExplorerSelectionChangeEventArgs e) {
@@ -513,7 +513,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                         // If the inspector's form is missing or hidden it is looked up once more;
                         // a null result ends the method without action.
                         if(form == null || !form.Visible)
-                            form = olForm.GetForm(inspector) as OBDELIXOlForm;
+                            form = olForm.GetForm(inspector);
                     }
                 } else {
                     explorer = olApp.ActiveExplorer();
@@ -561,14 +561,14 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
             Logger.AddMessage("AddinManager.showOrHideForms");
             Inspector activeInspector = null;
             Explorer activeExplorer = null;
-            IntPtr activeWindowManager = IntPtr.Zero;
+            IntPtr activeWindowHandle = IntPtr.Zero;
             try {
                 activeInspector = olApp.ActiveInspector();
                 if(activeInspector != null)
-                    activeWindowManager = module.GetOutlookWindowHandle(activeInspector);
+                    activeWindowHandle = module.GetOutlookWindowHandle(activeInspector);
                 else {
                     activeExplorer = olApp.ActiveExplorer();
-                    activeWindowManager = module.GetOutlookWindowHandle(activeExplorer);
+                    activeWindowHandle = module.GetOutlookWindowHandle(activeExplorer);
                 }
                 for(int i = 0; i < olForm.FormInstanceCount; i++) {
                     fTimeZoneInfo form = olForm.FormInstances(i) as fTimeZoneInfo;
@@ -585,13 +585,13 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
                             try {
                                 bool showHighlight = false;
                                 if(form.ExplorerObj != null) {
-                                    showHighlight = instance.module.GetOutlookWindowHandle(form.ExplorerObj) == activeWindowManager;
+                                    showHighlight = instance.module.GetOutlookWindowHandle(form.ExplorerObj) == activeWindowHandle;
                                     selection = (form.ExplorerObj as Explorer).Selection;
                                     if(selection != null && selection.Count > 0)
                                         selectedItem = selection[1];
                                     updateForm(form.ExplorerObj, selectedItem, false);
                                 } else if(form.InspectorObj != null) {
-                                    showHighlight = instance.module.GetOutlookWindowHandle(form.InspectorObj) == activeWindowManager;
+                                    showHighlight = instance.module.GetOutlookWindowHandle(form.InspectorObj) == activeWindowHandle;
                                     selectedItem = (form.InspectorObj as Inspector).CurrentItem;
                                     updateForm(form.InspectorObj, selectedItem, false);
                                 }
@@ -642,7 +642,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
 
 
-        void f() {
+        void sendInitFormsAfterDelay() {
             Thread.Sleep(500);
             Module.SendMessage(MSG_INIT_FORMS);
         }
