@@ -52,8 +52,7 @@ namespace AddinExpress.AddIns.Publish
             var sr = new StreamReader(filePath);
             try
             {
-                var messageTemplates = serializer.Deserialize(sr);
-                return messageTemplates;
+                return serializer.Deserialize(sr);
             }
             finally
             {
@@ -115,8 +114,7 @@ namespace AddinExpress.AddIns.Publish
             var serializer = new XmlSerializer(type);
             using (TextReader reader = new StringReader(xmlData))
             {
-                var result = serializer.Deserialize(reader);
-                return result;
+                return serializer.Deserialize(reader);
             }
         }
     }

@@ -74,8 +74,7 @@ namespace AddinExpress.AddIns.Publish{
             var sr = new StreamReader(filePath);
             try
             {
-                var messageTemplates = (VersionAdditionalInfo)serializer.Deserialize(sr);
-                return messageTemplates;
+                return (VersionAdditionalInfo)serializer.Deserialize(sr);
             }
             finally
             {
@@ -295,8 +294,7 @@ namespace AddinExpress.AddIns.Publish{
                 // A null string throws ArgumentNullException.
                 string pattern = @"{(.*?)}";
                 var matches = System.Text.RegularExpressions.Regex.Matches(s, pattern);
-                int count = matches.Count;
-                return count;
+                return matches.Count;
             }
 
             /// <summary>

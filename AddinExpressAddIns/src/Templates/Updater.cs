@@ -95,11 +95,9 @@ namespace AddinExpress.AddIns.Templates
 		{
 			get
 			{
-                Assembly ex = Assembly.GetExecutingAssembly();
 				var localPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 				string dll_path = System.IO.Path.GetDirectoryName(localPath);
-				var updateDir = System.IO.Path.Combine(dll_path, "Updates");
-				return updateDir;
+				return System.IO.Path.Combine(dll_path, "Updates");
 			}
 		}
 		
