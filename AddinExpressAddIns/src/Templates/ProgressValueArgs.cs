@@ -62,7 +62,7 @@ namespace AddinExpress.AddIns.Templates
                 // to the receiving window, and every call allocates a fresh one.
                 IntPtr paramAddr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(paramV));
                 System.Runtime.InteropServices.Marshal.StructureToPtr(paramV, paramAddr, false);
-                ProgressForm.MsgProgressCommand.PostMessage(h, (IntPtr)1, paramAddr);
+                ProgressForm.MsgProgressCommand.PostMessage(h, (IntPtr)(int)ProgressCommand.cmdParamChanged, paramAddr);
             }
         
         }
