@@ -267,7 +267,7 @@ namespace AddinExpress.AddIns.Forms
                 // These start at the full form size and hold the new absolute size, not a
                 // difference. Only the extra width and height the text needs beyond the designer
                 // label size are added.
-                int wChangedBy = newSz.Width, hChangedBy = newSz.Height;
+                int newWidth = newSz.Width, newHeight = newSz.Height;
 
                 if (showLink == false)
                 {
@@ -279,11 +279,11 @@ namespace AddinExpress.AddIns.Forms
                     // dialog never gets smaller than its layout.
                     if (calcSz.Width > curSz.Width)
                     {
-                        wChangedBy = wChangedBy + calcSz.Width - curSz.Width;
+                        newWidth = newWidth + calcSz.Width - curSz.Width;
                     }
                     if (calcSz.Height > curSz.Height)
                     {
-                        hChangedBy = hChangedBy + calcSz.Height - curSz.Height;
+                        newHeight = newHeight + calcSz.Height - curSz.Height;
                     }
 
                     obdelixMessageBoxForm.labelText.Size = new System.Drawing.Size(calcSz.Width > curSz.Width ? calcSz.Width : curSz.Width, calcSz.Height > curSz.Height ? calcSz.Height : curSz.Height);
@@ -296,11 +296,11 @@ namespace AddinExpress.AddIns.Forms
 
                     if (calcSz.Width > curSz.Width)
                     {
-                        wChangedBy = wChangedBy + calcSz.Width - curSz.Width;
+                        newWidth = newWidth + calcSz.Width - curSz.Width;
                     }
                     if (calcSz.Height > curSz.Height)
                     {
-                        hChangedBy = hChangedBy + calcSz.Height - curSz.Height;
+                        newHeight = newHeight + calcSz.Height - curSz.Height;
                     }
 
                     obdelixMessageBoxForm.labelTextLink.Size = new System.Drawing.Size(calcSz.Width > curSz.Width ? calcSz.Width : curSz.Width, calcSz.Height > curSz.Height ? calcSz.Height : curSz.Height);
@@ -323,13 +323,13 @@ namespace AddinExpress.AddIns.Forms
 
                     // The form only grows to fit the checkbox. It never shrinks below the width
                     // already worked out from the text.
-                    if (wChangedBy < nx)
-                        wChangedBy = nx;
+                    if (newWidth < nx)
+                        newWidth = nx;
 				}
 
                 // Resizing here moves the bottom-right anchored buttons, so the button positions
                 // below must be read after this line.
-                obdelixMessageBoxForm.Size = new System.Drawing.Size(wChangedBy, hChangedBy);
+                obdelixMessageBoxForm.Size = new System.Drawing.Size(newWidth, newHeight);
 
                 // Set directly as well as in OnSizeChanged, so the separator matches the bottom
                 // panel after the resize.

@@ -404,13 +404,13 @@ namespace AddinExpress.AddIns.Templates
 			    string res = string.Empty;
                 string sXmlAdd = string.Empty;
      
-                string removePlatformScope = networkUpdateObject.VersionInfoFilePath();
+                string versionInfoFilePath = networkUpdateObject.VersionInfoFilePath();
                 
                 try
                 {
                     res = PostRequestForUpdateInfo(networkUpdateObject.VersionInfoFilePath());
                     string replaceWith = "version_addinfo.xml";
-                    string sAdditionalInfoUrl = removePlatformScope.Replace("version_info.xml", replaceWith);
+                    string sAdditionalInfoUrl = versionInfoFilePath.Replace("version_info.xml", replaceWith);
                     try
                     {
                         sXmlAdd = PostRequestForUpdateInfo(sAdditionalInfoUrl);
