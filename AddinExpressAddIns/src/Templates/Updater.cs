@@ -163,14 +163,14 @@ namespace AddinExpress.AddIns.Templates
                 var updateVersions = versionIndoXmlDoc.Descendants("version");
                 foreach (XElement xElement in updateVersions)
                 {
-                    var xAttribute = xElement.Attribute("name");
-                    if (xAttribute != null)
+                    var nameAttribute = xElement.Attribute("name");
+                    if (nameAttribute != null)
                     {
-                        string sVer = xAttribute.Value;
-                        var xAttribute1 = xElement.Attribute("installationUrl");
-                        if (xAttribute1 != null)
+                        string sVer = nameAttribute.Value;
+                        var installationUrlAttribute = xElement.Attribute("installationUrl");
+                        if (installationUrlAttribute != null)
                         {
-                            string sUrl = xAttribute1.Value;
+                            string sUrl = installationUrlAttribute.Value;
 							try
 							{
 								var messObj = xElement.Descendants("messages");
