@@ -95,11 +95,9 @@ namespace AddinExpress.AddIns.Templates
 		{
 			get
 			{
-                Assembly ex = Assembly.GetExecutingAssembly();
 				var localPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 				string dll_path = System.IO.Path.GetDirectoryName(localPath);
-				var updateDir = System.IO.Path.Combine(dll_path, "Updates");
-				return updateDir;
+				return System.IO.Path.Combine(dll_path, "Updates");
 			}
 		}
 		
@@ -165,14 +163,14 @@ namespace AddinExpress.AddIns.Templates
                 var updateVersions = versionIndoXmlDoc.Descendants("version");
                 foreach (XElement xElement in updateVersions)
                 {
-                    var xAttribute = xElement.Attribute("name");
-                    if (xAttribute != null)
+                    var nameAttribute = xElement.Attribute("name");
+                    if (nameAttribute != null)
                     {
-                        string sVer = xAttribute.Value;
-                        var xAttribute1 = xElement.Attribute("installationUrl");
-                        if (xAttribute1 != null)
+                        string sVer = nameAttribute.Value;
+                        var installationUrlAttribute = xElement.Attribute("installationUrl");
+                        if (installationUrlAttribute != null)
                         {
-                            string sUrl = xAttribute1.Value;
+                            string sUrl = installationUrlAttribute.Value;
 							try
 							{
 								var messObj = xElement.Descendants("messages");
@@ -406,13 +404,13 @@ namespace AddinExpress.AddIns.Templates
 			    string res = string.Empty;
                 string sXmlAdd = string.Empty;
      
-                string removePlatformScope = networkUpdateObject.VersionInfoFilePath();
+                string versionInfoFilePath = networkUpdateObject.VersionInfoFilePath();
                 
                 try
                 {
                     res = PostRequestForUpdateInfo(networkUpdateObject.VersionInfoFilePath());
                     string replaceWith = "version_addinfo.xml";
-                    string sAdditionalInfoUrl = removePlatformScope.Replace("version_info.xml", replaceWith);
+                    string sAdditionalInfoUrl = versionInfoFilePath.Replace("version_info.xml", replaceWith);
                     try
                     {
                         sXmlAdd = PostRequestForUpdateInfo(sAdditionalInfoUrl);
