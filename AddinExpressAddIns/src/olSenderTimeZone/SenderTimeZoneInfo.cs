@@ -521,12 +521,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                         hours = Convert.ToInt32(senderTimeZone.Substring(0, 2));
                         minutes = Convert.ToInt32(senderTimeZone.Substring(2, 2));
                     }
-                    int dsec = hours * Consts.MinutesPerHour + minutes;
+                    int offsetMinutes = hours * Consts.MinutesPerHour + minutes;
                     // After both negations, "+0530" passes +330 and "-0500" passes -300. East of
                     // UTC is therefore positive in the call below.
                     if (sign)
-                        dsec = dsec * -1;
-                    this.SenderTimeZone = Utils.GetSenderTimeZoneFromUTCOffset(dsec * -1, this.SenderSubmitTimeUTC, this.SenderTimeZoneAbbreviation);
+                        offsetMinutes = offsetMinutes * -1;
+                    this.SenderTimeZone = Utils.GetSenderTimeZoneFromUTCOffset(offsetMinutes * -1, this.SenderSubmitTimeUTC, this.SenderTimeZoneAbbreviation);
                     if (this.SenderTimeZone != null)
                         result = eDateState.Ready;
                 }
