@@ -456,12 +456,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                 this.labelSent.Location = new Point(this.buttonTime.Right, this.buttonTime.Top);
                 this.labelSent.Size = new Size(this.panelButtons.Left - this.buttonTime.Right, this.buttonTime.Height);
 
-                // sear is the side margin: 9 scaled units in an explorer, 6 in an inspector.
-                int sear = (this.ExplorerObj != null) ? 9.GetDPISize(this.DPI) : 6.GetDPISize(this.DPI);
+                // The side margin is 9 scaled units in an explorer, 6 in an inspector.
+                int sideMargin = (this.ExplorerObj != null) ? 9.GetDPISize(this.DPI) : 6.GetDPISize(this.DPI);
 
-                // The bottom line is inset by sear at both ends and sits on the last pixel row.
-                this.lineControlBottom.Size = new Size(this.Width - sear * 2, 1);
-                this.lineControlBottom.Location = new Point(sear, this.Height - 1);
+                // The bottom line is inset by sideMargin at both ends and sits on the last pixel row.
+                this.lineControlBottom.Size = new Size(this.Width - sideMargin * 2, 1);
+                this.lineControlBottom.Location = new Point(sideMargin, this.Height - 1);
                 this.lineControlBottom.BringToFront();
 
                 this.buttonActivate.Visible = AddinManager.Getinstance().ShowActivateButton;
@@ -478,11 +478,11 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                     this.buttonActivate.Badge = -1;
                 }
                 
-                // With both buttons visible, sear 9 and scaled widths of 24, the width is 24+18 +
+                // With both buttons visible, sideMargin 9 and scaled widths of 24, the width is 24+18 +
                 // 24+9+6 = 81.
                 this.panelButtons.Width =
-                    (this.buttonMenu.Visible ? this.buttonMenu.Width + sear * 2 : 0) +
-                    (this.buttonActivate.Visible ? this.buttonActivate.Width + sear + 6.GetDPISize(this.DPI) : 0);
+                    (this.buttonMenu.Visible ? this.buttonMenu.Width + sideMargin * 2 : 0) +
+                    (this.buttonActivate.Visible ? this.buttonActivate.Width + sideMargin + 6.GetDPISize(this.DPI) : 0);
             }
             catch (Exception ex)
             {
