@@ -28,7 +28,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
         /// While true, the time zone dropdown handler ignores selection changes, so selecting an
         /// item from code does not look the zone up again.
         /// </summary>
-        private bool dropDownReact;
+        private bool ignoreDropDownChange;
         
         private System.ComponentModel.IContainer components;
         
@@ -199,9 +199,9 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
                 // The flag is set only around this assignment. Without it, the handler would run
                 // and refresh the labels with a zone looked up from the text.
-                this.dropDownReact = true;
+                this.ignoreDropDownChange = true;
                 this.comboBoxTimeZone.SelectedIndex = itemIndex;
-                this.dropDownReact = false;
+                this.ignoreDropDownChange = false;
             }
             catch (Exception ex) {
                 AddinManager.Logger.AddException("fTimeZoneSettings.selectTimeZoneInDropDown", ex);
@@ -271,7 +271,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone {
 
         private void onComboBoxTimeZone_SelectedIndexChanged(object sender, EventArgs e) {
             try {
-                if (!this.dropDownReact) {
+                if (!this.ignoreDropDownChange) {
                     // The zone is found from the shown text. A null result clears CurrentTimeZone,
                     // and OK then removes the sender's custom zone.
                     TimeZoneInfo timeZone = Utils.GetTimeZoneFromDisplayName(this.comboBoxTimeZone.Text);
