@@ -332,7 +332,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                     minutes = Utils.GetTimeZoneOffsetFromDate(this.CustomTimeZone, submitTime);
                 else
                     minutes = Utils.GetTimeZoneOffsetFromDate(this.SenderTimeZone, submitTime);
-                string offset = String.Format("{0}{1}", (minutes / 60).ToString("00"), ((minutes < 0) ? -minutes % 60 : minutes % 60).ToString("00"));
+                string offset = String.Format("{0}{1}", (minutes / Consts.MinutesPerHour).ToString("00"), ((minutes < 0) ? -minutes % Consts.MinutesPerHour : minutes % Consts.MinutesPerHour).ToString("00"));
                 if ( !offset.StartsWith("-") )
                     offset = offset.Insert(0, "+");
 
