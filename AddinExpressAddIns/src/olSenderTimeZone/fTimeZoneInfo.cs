@@ -131,10 +131,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                 else if (unknownOutlookVersion)
                 {
                     string assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                    string message = String.Empty;
-                    message = String.Format(Templates.Localization.messages.NotSupportVersionFormat, Localization.strings.ProductNameShort, assemblyVersion);
-
-                    this.buttonTime.Text = message;
+                    this.buttonTime.Text = String.Format(Templates.Localization.messages.NotSupportVersionFormat, Localization.strings.ProductNameShort, assemblyVersion);
                     this.buttonTime.Enabled = false;
                     this.buttonTime.WithArrow = false;
                     this.labelSent.Visible = false;                    
