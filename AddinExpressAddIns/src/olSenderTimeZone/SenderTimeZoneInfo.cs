@@ -332,7 +332,7 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                     minutes = Utils.GetTimeZoneOffsetFromDate(this.CustomTimeZone, submitTime);
                 else
                     minutes = Utils.GetTimeZoneOffsetFromDate(this.SenderTimeZone, submitTime);
-                string offset = String.Format("{0}{1}", (minutes / 60).ToString("00"), ((minutes < 0) ? -minutes % 60 : minutes % 60).ToString("00"));
+                string offset = String.Format("{0}{1}", (minutes / Consts.MinutesPerHour).ToString("00"), ((minutes < 0) ? -minutes % Consts.MinutesPerHour : minutes % Consts.MinutesPerHour).ToString("00"));
                 if ( !offset.StartsWith("-") )
                     offset = offset.Insert(0, "+");
 
@@ -521,12 +521,12 @@ namespace AddinExpress.AddIns.olSenderTimeZone
                         hours = Convert.ToInt32(senderTimeZone.Substring(0, 2));
                         minutes = Convert.ToInt32(senderTimeZone.Substring(2, 2));
                     }
-                    int dsec = hours * Consts.MinutesPerHour + minutes;
+                    int offsetMinutes = hours * Consts.MinutesPerHour + minutes;
                     // After both negations, "+0530" passes +330 and "-0500" passes -300. East of
                     // UTC is therefore positive in the call below.
                     if (sign)
-                        dsec = dsec * -1;
-                    this.SenderTimeZone = Utils.GetSenderTimeZoneFromUTCOffset(dsec * -1, this.SenderSubmitTimeUTC, this.SenderTimeZoneAbbreviation);
+                        offsetMinutes = offsetMinutes * -1;
+                    this.SenderTimeZone = Utils.GetSenderTimeZoneFromUTCOffset(offsetMinutes * -1, this.SenderSubmitTimeUTC, this.SenderTimeZoneAbbreviation);
                     if (this.SenderTimeZone != null)
                         result = eDateState.Ready;
                 }
