@@ -433,7 +433,7 @@ namespace AddinExpress.AddIns.Common.OL
 					
 					// A stored value of zero gives false and any other value gives true. A missing
 					// property, a failed interface query or a null object all give false.
-					if (0 != (long)propInfo.Value)
+					if (0 != propInfo.Value)
 					{
 						bValue = true;
 					}
