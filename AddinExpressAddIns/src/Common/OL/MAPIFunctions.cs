@@ -191,7 +191,7 @@ namespace AddinExpress.AddIns.Common.OL
 										try
 										{
 											// PR_EMS_AB_PROXY_ADDRESSES
-											if (0 == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
+											if (MAPI.S_OK == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
 											{
 												IntPtr p1 = IntPtr.Zero;
 												MAPI.SPropValue psv = (MAPI.SPropValue)Marshal.PtrToStructure(ptrVal, typeof(MAPI.SPropValue));
@@ -347,7 +347,7 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
 			
-				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				if (MAPI.S_OK != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
 				{	
 					return "";
 				}
@@ -416,7 +416,7 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
 			
-				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				if (MAPI.S_OK != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
 				{	
 					return false;
 				}
