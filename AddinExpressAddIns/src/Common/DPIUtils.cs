@@ -41,8 +41,7 @@ namespace AddinExpress.AddIns.Common
         {
             // This scales from the 96 DPI baseline. For example, 20 at 144 DPI gives 20 × 1.5 =
             // 30. Convert.ToInt32 rounds half to even, so 2.5 becomes 2.
-            float returnValInt = baseSize * (DPI / 96);
-            return Convert.ToInt32(returnValInt);
+            return Convert.ToInt32(baseSize * (DPI / 96));
         }
 
         /// <summary>

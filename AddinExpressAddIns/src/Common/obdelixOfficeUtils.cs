@@ -23,16 +23,14 @@ namespace AddinExpress.AddIns.Common
 
         public static string GetNotSupportedVersionMessage(string productNameShort, string productVersion)
         {
-            string message = string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
+            return string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
                 productNameShort, productVersion);
-            return message;
         }
 
         public static string GetNotSupportedVersionCollectionMessage(string collectionName, string collectionVersion)
         {
-            string message = string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
+            return string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
                 collectionName, collectionVersion);
-            return message;
         }
 
         /// <summary>

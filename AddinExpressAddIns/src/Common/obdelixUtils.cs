@@ -67,8 +67,7 @@ namespace AddinExpress.AddIns.Common
 
         public static Version GetVersion(Assembly ass)
         {
-            var version = new Version(ass.GetName().Version.ToString());
-            return version;
+            return new Version(ass.GetName().Version.ToString());
         }
         
         [Obsolete("В качестве замены в Consts добавить св-во public static Version ProductVersion{ get { return typeof(Consts).Assembly.GetName().Version; } }")]
@@ -78,31 +77,25 @@ namespace AddinExpress.AddIns.Common
 			var b = a.GetName().Version;
 			
 		    // Always four parts, e.g. 2.3.0.15.
-		    var result = String.Format("{0}.{1}.{2}.{3}", b.Major, b.Minor, b.Build, b.Revision);
-			
-			return result;
+		    return String.Format("{0}.{1}.{2}.{3}", b.Major, b.Minor, b.Build, b.Revision);
 		}
 		[Obsolete("В качестве замены в Consts добавить св-во \npublic static string ProductDirectory\n{\n\tget\n\t{\n\t\treturn AddinsCommon.obdelixUtils.GetAssemblyDirectory(typeof(Consts).Assembly);\n\t}\n}")]
 		public static string GetAppDirectory()
 		{      
-			var result = string.Empty;
 			var assembly = Assembly.GetExecutingAssembly();
 			// CodeBase is the file URI the assembly was loaded from, before any shadow copy; its
 			// Path is escaped, so it is unescaped (%20 back to a space) before taking the folder.
 			var asDataBase = new UriBuilder(assembly.CodeBase);
 			var asPath = Uri.UnescapeDataString(asDataBase.Path);			
-			result = Path.GetDirectoryName(asPath);
-			return result;
+			return Path.GetDirectoryName(asPath);
 		}
 
 	    public static string GetAssemblyDirectory(Assembly assembly)
 	    {
-            var result = string.Empty;
             // Same steps as GetAppDirectory, for any assembly passed in.
             var asDataBase = new UriBuilder(assembly.CodeBase);
             var asPath = Uri.UnescapeDataString(asDataBase.Path);
-            result = Path.GetDirectoryName(asPath);
-            return result;
+            return Path.GetDirectoryName(asPath);
 	    }
 
 		/// <summary>

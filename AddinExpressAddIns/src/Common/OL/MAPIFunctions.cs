@@ -91,7 +91,6 @@ namespace AddinExpress.AddIns.Common.OL
 			DateTime ret = DateTime.Now;
 			IntPtr ptrMAPIObject = IntPtr.Zero;
 
-			string tmp = string.Empty;
 			IntPtr propVal = IntPtr.Zero;
 			
 			try 
@@ -103,14 +102,11 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				if (iResult == MAPI.S_OK) 
 				{
-					IntPtr ptrVal = IntPtr.Zero;
-					
 					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(propVal, typeof(MAPI.SPropValue));
-					long val = propInfo.Value;
 
 					// The value is read as a FILETIME in UTC. When the property cannot be read,
 					// the local current time is returned instead.
-					ret = DateTime.FromFileTimeUtc(val);
+					ret = DateTime.FromFileTimeUtc(propInfo.Value);
 				}
 			}
 			finally 
