@@ -212,18 +212,18 @@ namespace AddinExpress.AddIns.Common
         /// </summary>
         private object getActiveSelectionManager()
         {
-            Win32WindowAdapter winownd = new Win32WindowAdapter(AddinExpress.AddIns.Common.Windows.WinAPI.GetActiveWindow());
-            object om = null;
+            Win32WindowAdapter activeWindow = new Win32WindowAdapter(AddinExpress.AddIns.Common.Windows.WinAPI.GetActiveWindow());
+            object selectionManager = null;
 
             try
             {
-                Control ctrl = Control.FromHandle(winownd.Handle);
+                Control ctrl = Control.FromHandle(activeWindow.Handle);
                 if (ctrl != null)
                 {
-                    var ckPr = ctrl.GetType().GetProperty("SelectionManager");
-                    if (ckPr != null)
+                    var selectionManagerProperty = ctrl.GetType().GetProperty("SelectionManager");
+                    if (selectionManagerProperty != null)
                     {
-                        om = ctrl.GetType().InvokeMember("SelectionManager",
+                        selectionManager = ctrl.GetType().InvokeMember("SelectionManager",
                              BindingFlags.GetProperty, null, ctrl, new object[] { });
                     }
                 }
@@ -232,7 +232,7 @@ namespace AddinExpress.AddIns.Common
             {
             }
 
-            return om;
+            return selectionManager;
         }
 
         /// <summary>
@@ -304,23 +304,23 @@ namespace AddinExpress.AddIns.Common
             DialogResult res = DialogResult.Cancel;
             
             // Disable or Enable the selection manager
-            object om = null;
+            object selectionManager = null;
             // Starts as true so that, if no selection manager is found, the finally block does
             // nothing. It keeps the original state, so the manager is re-enabled only when this
             // method disabled it.
-            var om_enabled = (object)true;
+            var selectionManagerEnabled = (object)true;
 
             try
             {
-                om = getActiveSelectionManager();
-                if (om != null)
+                selectionManager = getActiveSelectionManager();
+                if (selectionManager != null)
                 {
-                    om_enabled = om.GetType().InvokeMember("Enabled",
-                                    BindingFlags.GetProperty, null, om, null);                    
-                    if ((bool)om_enabled)
+                    selectionManagerEnabled = selectionManager.GetType().InvokeMember("Enabled",
+                                    BindingFlags.GetProperty, null, selectionManager, null);                    
+                    if ((bool)selectionManagerEnabled)
                     {
-                        om.GetType().InvokeMember("Enabled",
-                                        BindingFlags.SetProperty, null, om, new object[] { false });
+                        selectionManager.GetType().InvokeMember("Enabled",
+                                        BindingFlags.SetProperty, null, selectionManager, new object[] { false });
                     }
                 }
 
@@ -336,10 +336,10 @@ namespace AddinExpress.AddIns.Common
             {
                 // Restores the state read before the dialog, which is always true here, because
                 // this branch runs only when the manager was enabled.
-                if (om != null && (bool)om_enabled)
+                if (selectionManager != null && (bool)selectionManagerEnabled)
                 {
-                    om.GetType().InvokeMember("Enabled",
-                                        BindingFlags.SetProperty, null, om, new object[] { om_enabled });
+                    selectionManager.GetType().InvokeMember("Enabled",
+                                        BindingFlags.SetProperty, null, selectionManager, new object[] { selectionManagerEnabled });
                 }
             }
             return res;

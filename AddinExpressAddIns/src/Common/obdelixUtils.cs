@@ -73,11 +73,11 @@ namespace AddinExpress.AddIns.Common
         [Obsolete("В качестве замены в Consts добавить св-во public static Version ProductVersion{ get { return typeof(Consts).Assembly.GetName().Version; } }")]
         public static string GetAppVersion()
 		{
-			var a = Assembly.GetExecutingAssembly();
-			var b = a.GetName().Version;
+			var assembly = Assembly.GetExecutingAssembly();
+			var version = assembly.GetName().Version;
 			
 		    // Always four parts, e.g. 2.3.0.15.
-		    return String.Format("{0}.{1}.{2}.{3}", b.Major, b.Minor, b.Build, b.Revision);
+		    return String.Format("{0}.{1}.{2}.{3}", version.Major, version.Minor, version.Build, version.Revision);
 		}
 		[Obsolete("В качестве замены в Consts добавить св-во \npublic static string ProductDirectory\n{\n\tget\n\t{\n\t\treturn AddinsCommon.obdelixUtils.GetAssemblyDirectory(typeof(Consts).Assembly);\n\t}\n}")]
 		public static string GetAppDirectory()
@@ -85,16 +85,16 @@ namespace AddinExpress.AddIns.Common
 			var assembly = Assembly.GetExecutingAssembly();
 			// CodeBase is the file URI the assembly was loaded from, before any shadow copy; its
 			// Path is escaped, so it is unescaped (%20 back to a space) before taking the folder.
-			var asDataBase = new UriBuilder(assembly.CodeBase);
-			var asPath = Uri.UnescapeDataString(asDataBase.Path);			
+			var codeBase = new UriBuilder(assembly.CodeBase);
+			var asPath = Uri.UnescapeDataString(codeBase.Path);			
 			return Path.GetDirectoryName(asPath);
 		}
 
 	    public static string GetAssemblyDirectory(Assembly assembly)
 	    {
             // Same steps as GetAppDirectory, for any assembly passed in.
-            var asDataBase = new UriBuilder(assembly.CodeBase);
-            var asPath = Uri.UnescapeDataString(asDataBase.Path);
+            var codeBase = new UriBuilder(assembly.CodeBase);
+            var asPath = Uri.UnescapeDataString(codeBase.Path);
             return Path.GetDirectoryName(asPath);
 	    }
 

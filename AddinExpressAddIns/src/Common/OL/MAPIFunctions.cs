@@ -268,12 +268,12 @@ namespace AddinExpress.AddIns.Common.OL
 				{
 					try
 					{
-						object tmp = Marshal.GetObjectForIUnknown(ptrSession);
-						if (tmp != null)
+						object sessionObject = Marshal.GetObjectForIUnknown(ptrSession);
+						if (sessionObject != null)
 						{
 							try
 							{
-								MAPI.IMAPISession iMAPISession = tmp as MAPI.IMAPISession;
+								MAPI.IMAPISession iMAPISession = sessionObject as MAPI.IMAPISession;
 
 								if (iMAPISession != null)
 								{
@@ -283,14 +283,14 @@ namespace AddinExpress.AddIns.Common.OL
 									{
 										try
 										{
-											object tmp1 = Marshal.GetObjectForIUnknown(ptrAdrBook);
-											if (tmp1 != null)
+											object addrBookObject = Marshal.GetObjectForIUnknown(ptrAdrBook);
+											if (addrBookObject != null)
 											{
 												// ptrAdrBook is released in the finally block even
 												// on return, so the returned wrapper keeps its own
 												// reference. The caller must release it with
 												// ReleaseComObject, then call MAPIUninitialize.
-												return tmp1 as MAPI.IAddrBook;
+												return addrBookObject as MAPI.IAddrBook;
 											}
 										}
 										finally
@@ -302,7 +302,7 @@ namespace AddinExpress.AddIns.Common.OL
 							}
 							finally
 							{
-								Marshal.ReleaseComObject(tmp);
+								Marshal.ReleaseComObject(sessionObject);
 							}
 						}
 					}

@@ -93,15 +93,15 @@ namespace AddinExpress.AddIns.Common.OL
             // late-bound property reads below pass this culture.
             this._outlookCulture = new CultureInfo(this._outlookApp.LanguageSettings[Microsoft.Office.Core.MsoAppLanguageID.msoLanguageIDUI]);
             this._englishCulture = new System.Globalization.CultureInfo(ENGLISH_US_LCID);
-            string Str = this.Version;
+            string majorVersion = this.Version;
             // Keeps the major number before the first dot, e.g. "14.0.0.7015" gives "14". A
             // version string without a dot makes Substring throw.
-            Str = Str.Substring(0, Str.IndexOf("."));
+            majorVersion = majorVersion.Substring(0, majorVersion.IndexOf("."));
             _appVersion = OutlookVersion.UNKNOWN;
             Type enumType = _appVersion.GetType();
             // Enum.Parse accepts any numeric string, even one with no named member, so the
             // IsDefined check below turns such numbers into UNKNOWN.
-            _appVersion = (OutlookVersion)Enum.Parse(enumType, Str);
+            _appVersion = (OutlookVersion)Enum.Parse(enumType, majorVersion);
             if (!Enum.IsDefined(enumType, _appVersion))
             {
                 _appVersion = OutlookVersion.UNKNOWN;
@@ -112,7 +112,7 @@ namespace AddinExpress.AddIns.Common.OL
             if (_appVersion >= OutlookVersion.OUTLOOK_2010)
             {
 				// The key path uses the major number as "major.0", e.g. Office\14.0\Outlook.
-				RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format(@"Software\Microsoft\Office\{0}.0\Outlook", Str), false);
+				RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format(@"Software\Microsoft\Office\{0}.0\Outlook", majorVersion), false);
 				string registryValue = string.Empty;
 				if (key != null)
 				{

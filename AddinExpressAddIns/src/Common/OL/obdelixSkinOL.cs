@@ -184,8 +184,8 @@ namespace AddinExpress.AddIns.Common.OL
                     pageTitlePanel.BackColor = PanelBackColor;
                     pageTitlePanel.BackgroundImage = null;
                     //page title bottom line
-                    string c = tsName + "TitleBottomLine";
-                    var pageTitleBottomLine = getChildByName(pageTitlePanel, c) as LabelControl;
+                    string bottomLineName = tsName + "TitleBottomLine";
+                    var pageTitleBottomLine = getChildByName(pageTitlePanel, bottomLineName) as LabelControl;
                     if (pageTitleBottomLine == null)
                     {
                         var skin = CommonSkins.GetSkin(UserLookAndFeel.Default);
@@ -194,7 +194,7 @@ namespace AddinExpress.AddIns.Common.OL
                         pageTitleBottomLine = new LabelControl();
                         // The name is set so that a later call finds this label through
                         // getChildByName and does not add a second line.
-                        pageTitleBottomLine.Name = c;
+                        pageTitleBottomLine.Name = bottomLineName;
                         pageTitleBottomLine.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                         pageTitleBottomLine.AutoSizeMode = LabelAutoSizeMode.None;
                         pageTitleBottomLine.BackColor = borderColor;
@@ -304,15 +304,15 @@ namespace AddinExpress.AddIns.Common.OL
                     pageTitlePanel.BackColor = PanelBackColor;
                     pageTitlePanel.BackgroundImage = null;
                     // page title bottom line
-                    string c = tsName + "TitleBottomLine";
-                    var pageTitleBottomLine = getChildByName(pageTitlePanel, c) as LabelControl;
+                    string bottomLineName = tsName + "TitleBottomLine";
+                    var pageTitleBottomLine = getChildByName(pageTitlePanel, bottomLineName) as LabelControl;
                     if (pageTitleBottomLine == null)
                     {
                         var skin = CommonSkins.GetSkin(UserLookAndFeel.Default);
                         var skinTextBorder = skin[CommonSkins.SkinTextBorder];
                         var borderColor = skinTextBorder.Border.All;
                         pageTitleBottomLine = new LabelControl();
-                        pageTitleBottomLine.Name = c;
+                        pageTitleBottomLine.Name = bottomLineName;
                         pageTitleBottomLine.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                         pageTitleBottomLine.AutoSizeMode = LabelAutoSizeMode.None;
                         pageTitleBottomLine.BackColor = borderColor;
