@@ -181,11 +181,11 @@ namespace AddinExpress.AddIns.Common
         /// <summary>
         /// Returns the working-area width of the screen that holds the window, or 0 on failure.
         /// </summary>
-        public static int GetScreenWidth(IntPtr excelWindowHandle)
+        public static int GetScreenWidth(IntPtr windowHandle)
         {
             try
             {
-                Screen screen = Screen.FromHandle(excelWindowHandle);
+                Screen screen = Screen.FromHandle(windowHandle);
 
                 if (screen == null)
                     return 0;
@@ -198,11 +198,11 @@ namespace AddinExpress.AddIns.Common
             return 0;
         }
 
-        public static int GetScreenHeight(IntPtr excelWindowHandle)
+        public static int GetScreenHeight(IntPtr windowHandle)
         {
             try
             {
-                Screen screen = Screen.FromHandle(excelWindowHandle);
+                Screen screen = Screen.FromHandle(windowHandle);
 
                 if (screen == null)
                     return 0;
@@ -215,12 +215,12 @@ namespace AddinExpress.AddIns.Common
             return 0;
         }
 
-        public static bool IsShortRibbonTabNames(IntPtr excelWindowHandle)
+        public static bool IsShortRibbonTabNames(IntPtr windowHandle)
         {
             // Short names are used at 144 DPI or higher, which is 150% scaling, on a screen
             // narrower than 2560. If the width lookup fails it returns 0, which also counts as
             // narrow.
-            if ((DPI >= 144) && (GetScreenWidth(excelWindowHandle) < 2560))
+            if ((DPI >= 144) && (GetScreenWidth(windowHandle) < 2560))
             {
                 return true;
             }
