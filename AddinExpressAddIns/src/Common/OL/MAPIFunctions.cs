@@ -163,13 +163,13 @@ namespace AddinExpress.AddIns.Common.OL
 							MAPI.SPropValue itemInfo = new MAPI.SPropValue();
 
 							int count = Marshal.ReadInt32(new IntPtr(adrList.ToInt64()+IntPtr.Size+4));
-							IntPtr val = Marshal.ReadIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8));
+							IntPtr propArray = Marshal.ReadIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8));
 
 							for (int i=0; i<count; i++)
 							{
 								// Each property value is a record of 8+2*IntPtr.Size bytes (16 or
 								// 24), so entry i starts at i records from the array base.
-								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i), typeof(MAPI.SPropValue));
+								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(propArray.ToInt64()+(8+2*IntPtr.Size)*i), typeof(MAPI.SPropValue));
 
 								if (itemInfo.ulPropTag == MAPI.PR_ENTRYID)
 								{
@@ -180,7 +180,7 @@ namespace AddinExpress.AddIns.Common.OL
 									// For a binary property the value holds the byte count in its
 									// low 32 bits and the data pointer at the next pointer boundary.
 									uint cbEntryID = (uint)(itemInfo.Value & 0xffffffff);
-									IntPtr entryID = Marshal.ReadIntPtr(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i+8+IntPtr.Size));
+									IntPtr entryID = Marshal.ReadIntPtr(new IntPtr(propArray.ToInt64()+(8+2*IntPtr.Size)*i+8+IntPtr.Size));
 
 									if (iAddrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out ObjType, out ptrMailUser) == MAPI.S_OK)
 									{
@@ -189,20 +189,20 @@ namespace AddinExpress.AddIns.Common.OL
 											// PR_EMS_AB_PROXY_ADDRESSES
 											if (MAPI.S_OK == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
 											{
-												IntPtr p1 = IntPtr.Zero;
+												IntPtr proxyPtr = IntPtr.Zero;
 												MAPI.SPropValue psv = (MAPI.SPropValue)Marshal.PtrToStructure(ptrVal, typeof(MAPI.SPropValue));
 												// For a multi-value string the low 32 bits hold the
 												// element count and the pointer to the array of
 												// string pointers sits at the next pointer boundary.
 												int cValues = (int)(psv.Value & 0xffffffff);
-												IntPtr val1 = Marshal.ReadIntPtr(new IntPtr(ptrVal.ToInt64()+8+IntPtr.Size));
+												IntPtr proxyArray = Marshal.ReadIntPtr(new IntPtr(ptrVal.ToInt64()+8+IntPtr.Size));
 
 												for (int ii=0;ii<cValues;ii++)
 												{
 													// Each multi-value array element is a string pointer,
 													// so element ii sits at offset IntPtr.Size*ii.
-													p1 = Marshal.ReadIntPtr(new IntPtr(val1.ToInt64()+IntPtr.Size*ii));
-													string proxy = Marshal.PtrToStringAnsi(p1);
+													proxyPtr = Marshal.ReadIntPtr(new IntPtr(proxyArray.ToInt64()+IntPtr.Size*ii));
+													string proxy = Marshal.PtrToStringAnsi(proxyPtr);
 													// Only an entry starting with "SMTP:" ends the loop,
 													// and the five-character prefix is cut off. If no
 													// entry matches, ret stays empty.
@@ -229,7 +229,7 @@ namespace AddinExpress.AddIns.Common.OL
 								}
 							}
 							// ResolveName put its own property array in the entry; it is freed here.
-							MAPI.MAPIFreeBuffer(val);
+							MAPI.MAPIFreeBuffer(propArray);
 						}
 					}
 					finally
