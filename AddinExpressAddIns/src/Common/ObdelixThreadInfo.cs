@@ -132,10 +132,9 @@ namespace AddinExpress.AddIns.Common
 
             string productName = Properties.ProductCollectionName.Length > 0 ? Properties.ProductName + " (" + Properties.ProductCollectionName + ")" : Templates.Localization.strings.CompanyName + " " + Properties.ProductName;
 
-            string Result = String.Empty;
             var regSuffix = ActivatedVersion;
 
-            Result = String.Format(AddinExpress.AddIns.Templates.Localization.strings.SupportEmailRequestURIFormat,
+            return String.Format(AddinExpress.AddIns.Templates.Localization.strings.SupportEmailRequestURIFormat,
                 Templates.Localization.strings.SupportMailAddress,
                 Uri.EscapeDataString(String.Format("Need help with {0} version {1}",
                                         Properties.ProductNameShort,
@@ -154,7 +153,6 @@ namespace AddinExpress.AddIns.Common
                                             Environment.OSVersion.VersionString,
                                             new CultureInfo(WinAPI.GetUserDefaultLCID()).EnglishName)
                     ));
-            return Result;
         }
 
         /// <summary>
