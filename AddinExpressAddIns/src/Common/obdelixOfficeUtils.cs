@@ -16,7 +16,7 @@ namespace AddinExpress.AddIns.Common
         private const int OFFICE_2010 = 14;
         private const int OFFICE_2013 = 15;
         private const int OFFICE_2016 = 16;
-        private const int OFFICE_LATEST_SUPPORTED_VERSION = 16;
+        private const int OFFICE_LATEST_SUPPORTED_VERSION = OFFICE_2016;
 
         private const string urlIxnenexAddInDownload = "http://www.ixnenex.com/downloads/";
         private const string urlIxnenexAddInDownloadDisplayText = "www.ixnenex.com";
