@@ -41,8 +41,7 @@ namespace AddinExpress.AddIns.Common
         {
             // This scales from the 96 DPI baseline. For example, 20 at 144 DPI gives 20 × 1.5 =
             // 30. Convert.ToInt32 rounds half to even, so 2.5 becomes 2.
-            float returnValInt = baseSize * (DPI / 96);
-            return Convert.ToInt32(returnValInt);
+            return Convert.ToInt32(baseSize * (DPI / 96));
         }
 
         /// <summary>
@@ -182,11 +181,11 @@ namespace AddinExpress.AddIns.Common
         /// <summary>
         /// Returns the working-area width of the screen that holds the window, or 0 on failure.
         /// </summary>
-        public static int GetScreenWidth(IntPtr excelWindowHandle)
+        public static int GetScreenWidth(IntPtr windowHandle)
         {
             try
             {
-                Screen screen = Screen.FromHandle(excelWindowHandle);
+                Screen screen = Screen.FromHandle(windowHandle);
 
                 if (screen == null)
                     return 0;
@@ -199,11 +198,11 @@ namespace AddinExpress.AddIns.Common
             return 0;
         }
 
-        public static int GetScreenHeight(IntPtr excelWindowHandle)
+        public static int GetScreenHeight(IntPtr windowHandle)
         {
             try
             {
-                Screen screen = Screen.FromHandle(excelWindowHandle);
+                Screen screen = Screen.FromHandle(windowHandle);
 
                 if (screen == null)
                     return 0;
@@ -216,12 +215,12 @@ namespace AddinExpress.AddIns.Common
             return 0;
         }
 
-        public static bool IsShortRibbonTabNames(IntPtr excelWindowHandle)
+        public static bool IsShortRibbonTabNames(IntPtr windowHandle)
         {
             // Short names are used at 144 DPI or higher, which is 150% scaling, on a screen
             // narrower than 2560. If the width lookup fails it returns 0, which also counts as
             // narrow.
-            if ((DPI >= 144) && (GetScreenWidth(excelWindowHandle) < 2560))
+            if ((DPI >= 144) && (GetScreenWidth(windowHandle) < 2560))
             {
                 return true;
             }

@@ -16,23 +16,21 @@ namespace AddinExpress.AddIns.Common
         private const int OFFICE_2010 = 14;
         private const int OFFICE_2013 = 15;
         private const int OFFICE_2016 = 16;
-        private const int OFFICE_LATEST_SUPPORTED_VERSION = 16;
+        private const int OFFICE_LATEST_SUPPORTED_VERSION = OFFICE_2016;
 
         private const string urlIxnenexAddInDownload = "http://www.ixnenex.com/downloads/";
         private const string urlIxnenexAddInDownloadDisplayText = "www.ixnenex.com";
 
         public static string GetNotSupportedVersionMessage(string productNameShort, string productVersion)
         {
-            string message = string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
+            return string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
                 productNameShort, productVersion);
-            return message;
         }
 
         public static string GetNotSupportedVersionCollectionMessage(string collectionName, string collectionVersion)
         {
-            string message = string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
+            return string.Format(AddinExpress.AddIns.Templates.Localization.messages.NotSupportVersionFormat,
                 collectionName, collectionVersion);
-            return message;
         }
 
         /// <summary>

@@ -91,7 +91,6 @@ namespace AddinExpress.AddIns.Common.OL
 			DateTime ret = DateTime.Now;
 			IntPtr ptrMAPIObject = IntPtr.Zero;
 
-			string tmp = string.Empty;
 			IntPtr propVal = IntPtr.Zero;
 			
 			try 
@@ -103,14 +102,11 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				if (iResult == MAPI.S_OK) 
 				{
-					IntPtr ptrVal = IntPtr.Zero;
-					
 					MAPI.SPropValue propInfo = (MAPI.SPropValue)Marshal.PtrToStructure(propVal, typeof(MAPI.SPropValue));
-					long val = propInfo.Value;
 
 					// The value is read as a FILETIME in UTC. When the property cannot be read,
 					// the local current time is returned instead.
-					ret = DateTime.FromFileTimeUtc(val);
+					ret = DateTime.FromFileTimeUtc(propInfo.Value);
 				}
 			}
 			finally 
@@ -167,13 +163,13 @@ namespace AddinExpress.AddIns.Common.OL
 							MAPI.SPropValue itemInfo = new MAPI.SPropValue();
 
 							int count = Marshal.ReadInt32(new IntPtr(adrList.ToInt64()+IntPtr.Size+4));
-							IntPtr val = Marshal.ReadIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8));
+							IntPtr propArray = Marshal.ReadIntPtr(new IntPtr(adrList.ToInt64()+IntPtr.Size+8));
 
 							for (int i=0; i<count; i++)
 							{
 								// Each property value is a record of 8+2*IntPtr.Size bytes (16 or
 								// 24), so entry i starts at i records from the array base.
-								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i), typeof(MAPI.SPropValue));
+								itemInfo = (MAPI.SPropValue)Marshal.PtrToStructure(new IntPtr(propArray.ToInt64()+(8+2*IntPtr.Size)*i), typeof(MAPI.SPropValue));
 
 								if (itemInfo.ulPropTag == MAPI.PR_ENTRYID)
 								{
@@ -184,29 +180,29 @@ namespace AddinExpress.AddIns.Common.OL
 									// For a binary property the value holds the byte count in its
 									// low 32 bits and the data pointer at the next pointer boundary.
 									uint cbEntryID = (uint)(itemInfo.Value & 0xffffffff);
-									IntPtr entryID = Marshal.ReadIntPtr(new IntPtr(val.ToInt64()+(8+2*IntPtr.Size)*i+8+IntPtr.Size));
+									IntPtr entryID = Marshal.ReadIntPtr(new IntPtr(propArray.ToInt64()+(8+2*IntPtr.Size)*i+8+IntPtr.Size));
 
 									if (iAddrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out ObjType, out ptrMailUser) == MAPI.S_OK)
 									{
 										try
 										{
 											// PR_EMS_AB_PROXY_ADDRESSES
-											if (0 == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
+											if (MAPI.S_OK == MAPI.HrGetOneProp(ptrMailUser, 0x800F101E, out ptrVal))
 											{
-												IntPtr p1 = IntPtr.Zero;
+												IntPtr proxyPtr = IntPtr.Zero;
 												MAPI.SPropValue psv = (MAPI.SPropValue)Marshal.PtrToStructure(ptrVal, typeof(MAPI.SPropValue));
 												// For a multi-value string the low 32 bits hold the
 												// element count and the pointer to the array of
 												// string pointers sits at the next pointer boundary.
 												int cValues = (int)(psv.Value & 0xffffffff);
-												IntPtr val1 = Marshal.ReadIntPtr(new IntPtr(ptrVal.ToInt64()+8+IntPtr.Size));
+												IntPtr proxyArray = Marshal.ReadIntPtr(new IntPtr(ptrVal.ToInt64()+8+IntPtr.Size));
 
 												for (int ii=0;ii<cValues;ii++)
 												{
 													// Each multi-value array element is a string pointer,
 													// so element ii sits at offset IntPtr.Size*ii.
-													p1 = Marshal.ReadIntPtr(new IntPtr(val1.ToInt64()+IntPtr.Size*ii));
-													string proxy = Marshal.PtrToStringAnsi(p1);
+													proxyPtr = Marshal.ReadIntPtr(new IntPtr(proxyArray.ToInt64()+IntPtr.Size*ii));
+													string proxy = Marshal.PtrToStringAnsi(proxyPtr);
 													// Only an entry starting with "SMTP:" ends the loop,
 													// and the five-character prefix is cut off. If no
 													// entry matches, ret stays empty.
@@ -233,7 +229,7 @@ namespace AddinExpress.AddIns.Common.OL
 								}
 							}
 							// ResolveName put its own property array in the entry; it is freed here.
-							MAPI.MAPIFreeBuffer(val);
+							MAPI.MAPIFreeBuffer(propArray);
 						}
 					}
 					finally
@@ -272,12 +268,12 @@ namespace AddinExpress.AddIns.Common.OL
 				{
 					try
 					{
-						object tmp = Marshal.GetObjectForIUnknown(ptrSession);
-						if (tmp != null)
+						object sessionObject = Marshal.GetObjectForIUnknown(ptrSession);
+						if (sessionObject != null)
 						{
 							try
 							{
-								MAPI.IMAPISession iMAPISession = tmp as MAPI.IMAPISession;
+								MAPI.IMAPISession iMAPISession = sessionObject as MAPI.IMAPISession;
 
 								if (iMAPISession != null)
 								{
@@ -287,14 +283,14 @@ namespace AddinExpress.AddIns.Common.OL
 									{
 										try
 										{
-											object tmp1 = Marshal.GetObjectForIUnknown(ptrAdrBook);
-											if (tmp1 != null)
+											object addrBookObject = Marshal.GetObjectForIUnknown(ptrAdrBook);
+											if (addrBookObject != null)
 											{
 												// ptrAdrBook is released in the finally block even
 												// on return, so the returned wrapper keeps its own
 												// reference. The caller must release it with
 												// ReleaseComObject, then call MAPIUninitialize.
-												return tmp1 as MAPI.IAddrBook;
+												return addrBookObject as MAPI.IAddrBook;
 											}
 										}
 										finally
@@ -306,7 +302,7 @@ namespace AddinExpress.AddIns.Common.OL
 							}
 							finally
 							{
-								Marshal.ReleaseComObject(tmp);
+								Marshal.ReleaseComObject(sessionObject);
 							}
 						}
 					}
@@ -347,7 +343,7 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
 			
-				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				if (MAPI.S_OK != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
 				{	
 					return "";
 				}
@@ -416,7 +412,7 @@ namespace AddinExpress.AddIns.Common.OL
 			
 				Guid iid = new Guid(MAPI.IID_IMAPIPROP);
 			
-				if (0 != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
+				if (MAPI.S_OK != Marshal.QueryInterface(ptrMAPIObject, ref iid, out ptrMessage))
 				{	
 					return false;
 				}
@@ -433,7 +429,7 @@ namespace AddinExpress.AddIns.Common.OL
 					
 					// A stored value of zero gives false and any other value gives true. A missing
 					// property, a failed interface query or a null object all give false.
-					if (0 != (long)propInfo.Value)
+					if (0 != propInfo.Value)
 					{
 						bValue = true;
 					}
