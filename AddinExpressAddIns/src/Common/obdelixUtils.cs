@@ -21,7 +21,7 @@ namespace AddinExpress.AddIns.Common
 		/// <summary>
 		/// Shows a one-space tip on w and hides it at once, so nothing is left on screen.
 		/// </summary>
-		public static void Fix8231(ToolTip toolTip, IWin32Window w)
+		public static void PrimeToolTip(ToolTip toolTip, IWin32Window w)
 		{
 			toolTip.Show(" ", w);
 			toolTip.Hide(w);
